@@ -557,7 +557,7 @@ namespace ESB.Extensions.Services
             __txc.__go = null;
             __txc.__newItineraryString2 = null;
             __txc.__mergeBatchSequenceRequest = null;
-            ((__txc.__resolutionDictionary) = ((ESB.Extensions.Resolution.ResolutionDictionary)(__c.SaveObject(__tc.__resolutionDictionary, 0))));
+            __txc.__resolutionDictionary = ((ESB.Extensions.Resolution.ResolutionDictionary)(__c.SaveObject(__tc.__resolutionDictionary, 0)));
             // The scope starts from the output message held at service level and takes its own
             // reference to it. The matching release happens when a pipeline output replaces it
             // inside the loop.
@@ -725,7 +725,7 @@ namespace ESB.Extensions.Services
             }
             _block21:
             ;
-            ((__txc.__go) = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go"))))));
+            __txc.__go = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")))));
             if ((PostProgressInc(__s, __c, 23) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -831,7 +831,7 @@ namespace ESB.Extensions.Services
             }
             _block31:
             ;
-            ((__txc.__mergeBatchSequenceRequest) = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence"))))));
+            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")))));
             if ((PostProgressInc(__s, __c, 33) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1076,7 +1076,7 @@ namespace ESB.Extensions.Services
             // iteration read the new dictionary, and the copy taken at entry is lost.
             _block52:
             ;
-            ((__txc.__resolutionDictionary) = ((ESB.Extensions.Resolution.ResolutionDictionary)(ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(((Microsoft.XLANGs.BaseTypes.XLANGMessage)(__txc.__OutputMessage))), __tc.__resolver))));
+            __txc.__resolutionDictionary = ((ESB.Extensions.Resolution.ResolutionDictionary)(ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(((Microsoft.XLANGs.BaseTypes.XLANGMessage)(__txc.__OutputMessage))), __tc.__resolver)));
             if ((PostProgressInc(__s, __c, 54) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1086,7 +1086,7 @@ namespace ESB.Extensions.Services
             // reused for a later message.
             _block53:
             ;
-            ((__txc.__newItineraryString2) = ((System.String)(__txc.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml"))));
+            __txc.__newItineraryString2 = ((System.String)(__txc.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml")));
             if ((PostProgressInc(__s, __c, 55) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1370,7 +1370,7 @@ namespace ESB.Extensions.Services
             }
             _block78:
             ;
-            ((__txc.__go) = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go"))))));
+            __txc.__go = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")))));
             if ((PostProgressInc(__s, __c, 80) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1474,7 +1474,7 @@ namespace ESB.Extensions.Services
             }
             _block88:
             ;
-            ((__txc.__mergeBatchSequenceRequest) = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence"))))));
+            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")))));
             if ((PostProgressInc(__s, __c, 90) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1567,19 +1567,19 @@ namespace ESB.Extensions.Services
             // the instance after the scope ends.
             if ((__txc != null))
             {
-                ((__txc.__mergeBatchSequenceRequest) = null);
+                __txc.__mergeBatchSequenceRequest = null;
             }
             if ((__txc != null))
             {
-                ((__txc.__newItineraryString2) = null);
+                __txc.__newItineraryString2 = null;
             }
             if ((__txc != null))
             {
-                ((__txc.__go) = null);
+                __txc.__go = null;
             }
             if ((__txc != null))
             {
-                ((__txc.__outputMessages) = null);
+                __txc.__outputMessages = null;
             }
             Tracker.FireEvent(__eventLocations[66], __eventData[13], _stateMgrs[3].TrackDataStream);
             if ((IsDebugged == true))

@@ -505,9 +505,9 @@ namespace ESB.Extensions.Services {
 
             public PredicateSet0_0() : 
                     base(3) {
-                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceName, Microsoft.XLANGs.Core.PredicateBase.Operators.Eq, "ReceivePipelineService"));
-                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceState, Microsoft.XLANGs.Core.PredicateBase.Operators.Eq, "Pending"));
-                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceType, Microsoft.XLANGs.Core.PredicateBase.Operators.Eq, "Orchestration"));
+                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceName, Microsoft.XLANGs.Core.PredicateBase.Operators.Equal, "ReceivePipelineService"));
+                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceState, Microsoft.XLANGs.Core.PredicateBase.Operators.Equal, "Pending"));
+                this.Add(new Microsoft.XLANGs.Core.FullySpecifiedPredicate(global::ESB.Extensions.Services.ReceivePipelineService._prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceType, Microsoft.XLANGs.Core.PredicateBase.Operators.Equal, "Orchestration"));
             }
         }
     }

@@ -17,7 +17,7 @@ namespace ESB.Extensions.Services
 	[ActivationPredicate(0, new bool[] {true, false, false}, new System.Type[] {typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType)}, new EXLangPredicateOperator[] {(EXLangPredicateOperator)2, (EXLangPredicateOperator)2, (EXLangPredicateOperator)2}, new object[] {"SendPipelineService", "Pending", "Orchestration"})]
 	[StaticSubscription(0, "DocumentProcessing", "XmlDocument", 0, 0, true)]
 	[StaticSubscription(1, "DocumentProcessing", "XmlDocument", -1, 0, false)]
-	[StaticConvoy(0, new System.Type[] {typeof(ConvoyCT)})]
+	[StaticConvoy(0, new System.Type[] {typeof(ItineraryConvoyCT)})]
 	internal sealed partial class SendPipelineService : BTXService
 	{
 		#region Port Information
@@ -173,7 +173,7 @@ namespace ESB.Extensions.Services
 			_lockIdentity=new object();
 			// The order of this array matters: StaticConvoySetInformation reads index 1 and
 			// expects ConvoyCT there, as the StaticConvoy attribute declares.
-			_correlationTypes=new CorrelationType[] {new ItineraryAdvanceCT(), new ConvoyCT()};
+			_correlationTypes=new CorrelationType[] {new ItineraryAdvanceCT2(), new ItineraryConvoyCT()};
 			// These three property instances correspond in order to the three property types in
 			// the ActivationPredicate attribute. That attribute matches messages whose
 			// ServiceName, ServiceState and ServiceType equal "SendPipelineService", "Pending" and
@@ -195,7 +195,7 @@ namespace ESB.Extensions.Services
 			// Each entry's first argument has to equal its position in the array, because the
 			// progress arrays refer to entries by index. Most ids appear twice, once with true and
 			// once with false; for example, entries 4 and 75 share an id.
-			__eventLocations=new Microsoft.XLANGs.RuntimeTypes.Location[] {
+			__staticEventLocations=new Microsoft.XLANGs.RuntimeTypes.Location[] {
 				new global::Microsoft.XLANGs.RuntimeTypes.Location(0, "00000000-0000-0000-0000-000000000000", 1, true),
 				new global::Microsoft.XLANGs.RuntimeTypes.Location(1, "e73d2df2-7f46-4cec-b9f8-4f0140c45b2c", 1, true),
 				new global::Microsoft.XLANGs.RuntimeTypes.Location(2, "e73d2df2-7f46-4cec-b9f8-4f0140c45b2c", 1, false),
@@ -274,7 +274,7 @@ namespace ESB.Extensions.Services
 				new global::Microsoft.XLANGs.RuntimeTypes.Location(75, "1fac51c5-cec1-491f-bbb4-04e936232923", 1, false),
             };
 			
-			__eventData=new Microsoft.XLANGs.RuntimeTypes.EventData[] {
+			__staticEventData=new Microsoft.XLANGs.RuntimeTypes.EventData[] {
 				new global::Microsoft.XLANGs.RuntimeTypes.EventData((Microsoft.XLANGs.RuntimeTypes.Operation)5),
 				new global::Microsoft.XLANGs.RuntimeTypes.EventData((Microsoft.XLANGs.RuntimeTypes.Operation)262145),
 				new global::Microsoft.XLANGs.RuntimeTypes.EventData((Microsoft.XLANGs.RuntimeTypes.Operation)16777217),

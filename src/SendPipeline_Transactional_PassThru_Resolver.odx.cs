@@ -1,6 +1,5 @@
 namespace ESB.Extensions.Services {
     using ESB.Extensions.Schemas;
-    using ESB.Extensions.Schemas.WcfSql;
     using System;
     using System.Xml.Serialization;
     using System.Xml.Xsl;
@@ -343,13 +342,13 @@ namespace ESB.Extensions.Services {
                                     && (null != txScope.__OutboundMessage)))
                         {
                             txScope.UnrefMessage(txScope.__OutboundMessage);
-                            txScope.__OutboundMessage = default(__messagetype_Microsoft_Practices_ESB_Itinerary_Schemas_ItineraryMessage);
+                            txScope.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
                         }
                         if(((null != txScope) 
                                     && (null != txScope.__FaultMessage)))
                         {
                             txScope.UnrefMessage(txScope.__FaultMessage);
-                            txScope.__FaultMessage = default(__messagetype_Microsoft_Practices_ESB_ExceptionHandling_Schemas_Faults_Fault);
+                            txScope.__FaultMessage = default(FaultMsgType);
                         }
                         // The service clears its own copies of the same variables that the scope
                         // cleared above, because each context holds its own fields.
@@ -381,13 +380,13 @@ namespace ESB.Extensions.Services {
                                     && (null != service.__OutboundMessage)))
                         {
                             service.UnrefMessage(service.__OutboundMessage);
-                            service.__OutboundMessage = default(__messagetype_Microsoft_Practices_ESB_Itinerary_Schemas_ItineraryMessage);
+                            service.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
                         }
                         if(((null != service) 
                                     && (null != service.__FaultMessage)))
                         {
                             service.UnrefMessage(service.__FaultMessage);
-                            service.__FaultMessage = default(__messagetype_Microsoft_Practices_ESB_ExceptionHandling_Schemas_Faults_Fault);
+                            service.__FaultMessage = default(FaultMsgType);
                         }
                         if ((this.IsDebugged == true)) {
                             return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
