@@ -20,8 +20,6 @@ namespace ESB.Extensions.Resolution
         /// <summary>Adds an entry; a key that is already present is an ArgumentException.</summary>
         public void Add(string key, object value)
         {
-            if (key == null)
-                throw new ArgumentNullException(nameof(key));
             if (_entries.ContainsKey(key))
                 throw new ArgumentException("The resolution already holds an entry '" + key + "'.", nameof(key));
             _entries.Add(key, value);

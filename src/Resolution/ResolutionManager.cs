@@ -43,8 +43,6 @@ namespace ESB.Extensions.Resolution
                 string value = fact.Substring(equals + 1).Trim();
                 if (key.Length == 0)
                     throw new ArgumentException("The fact '" + Quote(fact.Trim()) + "' of the resolver has an empty key.", nameof(resolver));
-                if (dictionary.GetValue(key) != null)
-                    throw new ArgumentException("The resolver gives the fact '" + key + "' more than once.", nameof(resolver));
 
                 dictionary.Add(key, ToEntry(key, value));
             }
