@@ -34,13 +34,11 @@ namespace Microsoft.XLANGs.Core
     /// <summary>An exception the engine could not classify; scopes leave it to their parent.</summary>
     public class UnknownException : Exception
     {
-        public UnknownException(string message) : base(message) { }
     }
 
     /// <summary>A fault received on a port; scopes leave it to their parent.</summary>
     public class FaultReceiveException : Exception
     {
-        public FaultReceiveException(string message) : base(message) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -53,10 +51,7 @@ namespace Microsoft.XLANGs.Core
     {
         public CachedObject(Guid id)
         {
-            Id = id;
         }
-
-        public Guid Id { get; }
     }
 
     public interface IServiceProxy
@@ -88,16 +83,11 @@ namespace Microsoft.XLANGs.Core
             _code = code;
             _waitingFor = predecessors;
             ContextIndex = contextIndex;
-            Index = index;
         }
 
         public int ContextIndex { get; }
 
-        public int Index { get; }
-
         public int Progress { get; set; }
-
-        public bool IsDone { get; private set; }
 
         internal bool IsStartSegment => _waitingFor == 0;
 
@@ -107,16 +97,15 @@ namespace Microsoft.XLANGs.Core
                 service.Schedule(this);
         }
 
+        /// <summary>A segment that is done runs again only when a predecessor or a message wakes it.</summary>
         public void SegmentDone()
         {
-            IsDone = true;
         }
 
         public void Reset(int predecessors)
         {
             Progress = 0;
             _waitingFor = predecessors;
-            IsDone = false;
             Cancelled = false;
         }
 

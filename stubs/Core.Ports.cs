@@ -59,11 +59,8 @@ namespace Microsoft.XLANGs.Core
     {
         public OperationInfo(string name, OperationFlow flow, Type portType, Type requestType, Type responseType, Type[] faultTypes, string[] faultNames)
         {
-            Name = name;
             Flow = flow;
         }
-
-        public string Name { get; }
 
         public OperationFlow Flow { get; }
     }
@@ -74,15 +71,12 @@ namespace Microsoft.XLANGs.Core
         {
             Operations = operations;
             Name = field.Name;
-            Polarity = polarity;
             Id = id;
         }
 
         public OperationInfo[] Operations { get; }
 
         public string Name { get; }
-
-        public Polarity Polarity { get; }
 
         public Guid Id { get; }
     }
@@ -121,12 +115,10 @@ namespace Microsoft.XLANGs.Core
         public void ReceiveMessage(int operation, Envelope envelope, XMessage message, Correlation[] initialize, Context context, Segment segment)
         {
             message.CopyFrom(envelope.Message);
-            Initialize(initialize, message);
         }
 
         public void SendMessage(int operation, XMessage message, Correlation[] initialize, Correlation[] follow, Context context, Segment segment, ActivityFlags flags)
         {
-            Initialize(initialize, message);
             if (_info.Operations[operation].Flow == OperationFlow.RequestResponse)
                 _service.Deliver(_info.Id, _service.Session.Invoke(_info.Name, message));
             else
@@ -137,13 +129,6 @@ namespace Microsoft.XLANGs.Core
         {
         }
 
-        private static void Initialize(Correlation[] correlations, XLANGMessage message)
-        {
-            if (correlations == null)
-                return;
-            foreach (Correlation correlation in correlations)
-                correlation.Initialize(message);
-        }
     }
 
     public sealed class Subscription
@@ -184,22 +169,16 @@ namespace Microsoft.XLANGs.Core
         }
     }
 
-    /// <summary>A correlation set of a service instance, initialized from the message it is sent or received with.</summary>
+    /// <summary>
+    /// A correlation set of a service instance. The session routes a convoy by the service's static
+    /// convoy set from the activating message on, and nothing here follows the other correlations,
+    /// so a correlation set holds nothing more.
+    /// </summary>
     [Serializable]
     public sealed class Correlation
     {
-        private readonly CorrelationType _type;
-
         public Correlation(Service service, int correlationTypeIndex, int index)
         {
-            _type = service.CorrelationTypes[correlationTypeIndex];
-        }
-
-        public object[] Values { get; private set; }
-
-        internal void Initialize(XLANGMessage message)
-        {
-            Values = _type.KeyOf(message);
         }
     }
 
