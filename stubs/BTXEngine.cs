@@ -181,7 +181,7 @@ namespace Microsoft.BizTalk.XLANGs.BTXEngine
                     continue;
                 }
                 var next = _instances.Where(s => s.Status == ServiceStatus.Running)
-                    .SelectMany(s => s.ActiveContexts.Where(c => c.Deadline.HasValue).Select(c => new { Service = s, Context = c }))
+                    .SelectMany(s => s.ActiveContexts.Where(c => c.Deadline.HasValue && !c.TimedOut).Select(c => new { Service = s, Context = c }))
                     .OrderBy(x => x.Context.Deadline.Value)
                     .FirstOrDefault();
                 if (next == null)
@@ -189,6 +189,7 @@ namespace Microsoft.BizTalk.XLANGs.BTXEngine
                 TimeSpan wait = next.Context.Deadline.Value - DateTime.UtcNow;
                 if (wait > TimeSpan.Zero)
                     Thread.Sleep(wait);
+                next.Context.TimedOut = true;
                 next.Service.RaiseError(next.Context, new Microsoft.XLANGs.BaseTypes.TimeoutException("The scope '" + next.Context.Name + "' timed out."));
             }
         }

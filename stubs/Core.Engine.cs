@@ -159,6 +159,9 @@ namespace Microsoft.XLANGs.Core
 
         internal virtual DateTime? Deadline => null;
 
+        /// <summary>Set once the engine has raised this scope's TimeoutException: a deadline passes once.</summary>
+        internal bool TimedOut { get; set; }
+
         public abstract bool OnError();
 
         internal void SetError(Exception exception)

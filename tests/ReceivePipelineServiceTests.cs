@@ -12,12 +12,10 @@ namespace ESB.Extensions.Services.Tests
         [Fact]
         public void EachOutputOfTheResolvedPipelineGoesOnToTheNextStep()
         {
-            Example.Host host = Run(Batch, Itinerary(
-                Service("ReceivePipelineService", "Orchestration", Resolver(ReceivePipeline("XMLReceive"))),
-                Service("Archive", "Messaging")));
+            Example.Host host = Run(Batch, Sample("receive-itinerary.xml"));
 
             Assert.Equal(new[] { "1", "2", "3" }, host.Session.Undelivered.Select(m => Example.Host.Body(m).DocumentElement["SequenceId"].InnerText));
-            Assert.All(host.Session.Undelivered, m => Assert.Equal("Archive", ServiceNameOf(m)));
+            Assert.All(host.Session.Undelivered, m => Assert.Equal("RecordArchive", ServiceNameOf(m)));
             Assert.All(host.Session.Undelivered, m => Assert.Equal("B1", m.GetPropertyValue(typeof(BatchId))));
             Assert.Equal(ServiceStatus.Completed, Instance(host, "ReceivePipelineService").Status);
         }
