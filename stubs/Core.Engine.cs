@@ -126,7 +126,6 @@ namespace Microsoft.XLANGs.Core
     {
         protected Service _service;
         protected Exception _exception;
-        private readonly Dictionary<XMessage, int> _references = new Dictionary<XMessage, int>();
 
         protected Context(Service svc, string name)
         {
@@ -202,20 +201,13 @@ namespace Microsoft.XLANGs.Core
             IsActive = false;
         }
 
+        /// <summary>Nothing is persisted or freed here, so a message needs no reference count.</summary>
         public void RefMessage(XMessage message)
         {
-            int count;
-            _references.TryGetValue(message, out count);
-            _references[message] = count + 1;
         }
 
         public void UnrefMessage(XMessage message)
         {
-            int count;
-            if (_references.TryGetValue(message, out count) && count > 1)
-                _references[message] = count - 1;
-            else
-                _references.Remove(message);
         }
 
         /// <summary>Keeps a value for a scope that may roll back; nothing rolls back here, so it is the value itself.</summary>
@@ -353,8 +345,6 @@ namespace Microsoft.XLANGs.Core
         {
             ActivationSubGuids = ids;
         }
-
-        internal Guid[] GetActivationSubscriptions() => ActivationSubGuids;
 
         internal void Schedule(Segment segment)
         {

@@ -32,7 +32,7 @@ namespace ESB.Extensions.Services.Tests
         {
             Host host = Run(Batch, Itinerary(Service("ReceivePipelineService", "Orchestration", Resolver(Go("B1", 1)))));
 
-            Assert.True(Host.IsFault(Assert.Single(host.Session.Undelivered, m => Host.IsFault(m))));
+            Assert.Single(host.Session.Undelivered, m => Host.IsFault(m));
             Assert.Equal(ServiceStatus.Terminated, Instance(host, "ReceivePipelineService").Status);
         }
     }
