@@ -13,7 +13,7 @@ namespace ESB.Extensions.Services
     [Microsoft.XLANGs.BaseTypes.ActivationPredicateAttribute(0, new bool[] {
                 true, false, false}, new System.Type[] {
                 typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType)}, new Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator[] {
-                Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.LogicalAnd, Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.LogicalAnd, Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.LogicalAnd}, new System.Object[] {
+                Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.Equal, Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.Equal, Microsoft.XLANGs.BaseTypes.EXLangPredicateOperator.Equal}, new System.Object[] {
                 "ReceivePipelineService", "Pending", "Orchestration"})]
     [Microsoft.XLANGs.BaseTypes.ServicePortsAttribute(new Microsoft.XLANGs.BaseTypes.EXLangSParameter[] {
                 Microsoft.XLANGs.BaseTypes.EXLangSParameter.ePort | Microsoft.XLANGs.BaseTypes.EXLangSParameter.eImplements, Microsoft.XLANGs.BaseTypes.EXLangSParameter.ePort | Microsoft.XLANGs.BaseTypes.EXLangSParameter.eUses}, new System.Type[] {

@@ -10,7 +10,7 @@ namespace Microsoft.XLANGs.BaseTypes
     public enum EXLangSAccess { eInternal = 4 }
     public enum EXLangSServiceInfo { eLongRunning = 8 }
     public enum EXLangSCallCompensationInfo { eNone }
-    public enum EXLangPredicateOperator { LogicalAnd = 2 }
+    public enum EXLangPredicateOperator { Equal = 2 }
     [Flags] public enum EXLangSParameter { ePort = 2, eImplements = 64, eUses = 32 }
     public enum Polarity { implements, uses }
 
