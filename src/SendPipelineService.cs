@@ -172,8 +172,8 @@ namespace ESB.Extensions.Services
 			_serviceId=HashHelper.HashServiceType(typeof(SendPipelineService));
 			_lockIdentity=new object();
 			// The order of this array matters: StaticConvoySetInformation reads index 1 and
-			// expects ConvoyCT there, as the StaticConvoy attribute declares.
-			_correlationTypes=new CorrelationType[] {new ItineraryAdvanceCT2(), new ItineraryConvoyCT()};
+			// expects ItineraryConvoyCT there, as the StaticConvoy attribute declares.
+			_correlationTypes=new CorrelationType[] {new ItineraryAdvanceCT(), new ItineraryConvoyCT()};
 			// These three property instances correspond in order to the three property types in
 			// the ActivationPredicate attribute. That attribute matches messages whose
 			// ServiceName, ServiceState and ServiceType equal "SendPipelineService", "Pending" and
@@ -347,7 +347,7 @@ namespace ESB.Extensions.Services
 		{
 			get
 			{
-				// Uses ConvoyCT only, read from _correlationTypes[1].
+				// Uses ItineraryConvoyCT only, read from _correlationTypes[1].
 				return new object[] {new CorrelationType[] {_correlationTypes[1]}};
 			}
 		}

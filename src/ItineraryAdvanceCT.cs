@@ -15,7 +15,7 @@ namespace ESB.Extensions.Services {
             "Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName",
             "Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState",
             "Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType"})]
-    internal sealed class ItineraryAdvanceCT2 : global::Microsoft.XLANGs.Core.CorrelationType {
+    internal sealed class ItineraryAdvanceCT : global::Microsoft.XLANGs.Core.CorrelationType {
         
         public static readonly global::Microsoft.XLANGs.BaseTypes.EXLangSAccess __access;
         private static global::Microsoft.XLANGs.BaseTypes.PropertyBase[] _properties;
@@ -32,10 +32,10 @@ namespace ESB.Extensions.Services {
             }
         }
         
-        public ItineraryAdvanceCT2() {
+        public ItineraryAdvanceCT() {
         }
         
-        static ItineraryAdvanceCT2() {
+        static ItineraryAdvanceCT() {
             __access = EXLangSAccess.eInternal;
             // Properties and PropertiesList both return this one shared array, so any change made
             // to it through either is seen by every instance of the type.
