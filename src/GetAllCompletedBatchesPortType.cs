@@ -14,7 +14,7 @@ namespace ESB.Extensions.Services
     /// The operation name here must match the OperationInfo name and the OperationsInformation key,
     /// or the operation cannot be looked up.
     /// </summary>
-    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "")]
+    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "")]
     [Microsoft.XLANGs.BaseTypes.PortTypeOperationAttribute("GetAllCompletedBatches", new System.Type[] {
             typeof(GetAllCompletedBatchesRequestMT),
             typeof(GetAllCompletedBatchesResponseMT)}, new string[] {})]
@@ -22,7 +22,7 @@ namespace ESB.Extensions.Services
     internal sealed class GetAllCompletedBatchesPortType : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase
     {
         
-        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
 
         // Request-response: each GetAllCompletedBatchesRequestMT is answered with one
         // GetAllCompletedBatchesResponseMT, and no fault message types are declared.

@@ -14,7 +14,7 @@ namespace ESB.Extensions.Services
     /// The operation name here must match the OperationInfo name and the OperationsInformation key,
     /// or the operation cannot be looked up.
     /// </summary>
-    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "")]
+    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "")]
     [Microsoft.XLANGs.BaseTypes.PortTypeOperationAttribute("MergeBatchSequence", new System.Type[] {
             typeof(MergeBatchSequenceRequestMT),
             typeof(MergeBatchSequenceResponseMT)}, new string[] {})]
@@ -22,7 +22,7 @@ namespace ESB.Extensions.Services
     internal sealed class MergeBatchSequencePortType : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase
     {
         
-        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
 
         // Request-response: each MergeBatchSequenceRequestMT is answered with one
         // MergeBatchSequenceResponseMT, and no fault message types are declared.

@@ -10,11 +10,11 @@ using Microsoft.XLANGs.Pipeline;
 namespace ESB.Extensions.Services
 { 
 	[BPELExportable(false)]
-	[Microsoft.XLANGs.BaseTypes.Service((EXLangSAccess)4, (EXLangSServiceInfo)8)]
+	[Microsoft.XLANGs.BaseTypes.Service(EXLangSAccess.eInternal, EXLangSServiceInfo.eLongRunning)]
 	[ServiceCallTree(new System.Type[] {}, new System.Type[] {}, new System.Type[] {})]
-	[ServicePorts(new EXLangSParameter[] {(EXLangSParameter)66, (EXLangSParameter)34, (EXLangSParameter)34}, new System.Type[] {typeof(XmlDocumentPortType), typeof(XmlDocumentPortType), typeof(FaultProcessingType)}, new string[] {"DocumentProcessing", "PublishingDirect","FaultProcessing"}, new Type[] {null, null, null})]
+	[ServicePorts(new EXLangSParameter[] {EXLangSParameter.ePort | EXLangSParameter.eImplements, EXLangSParameter.ePort | EXLangSParameter.eUses, EXLangSParameter.ePort | EXLangSParameter.eUses}, new System.Type[] {typeof(XmlDocumentPortType), typeof(XmlDocumentPortType), typeof(FaultProcessingType)}, new string[] {"DocumentProcessing", "PublishingDirect","FaultProcessing"}, new Type[] {null, null, null})]
 	[System.Serializable]
-	[ActivationPredicate(0, new bool[] {true, false, false}, new System.Type[] {typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType)}, new EXLangPredicateOperator[] {(EXLangPredicateOperator)2, (EXLangPredicateOperator)2, (EXLangPredicateOperator)2}, new object[] {"SendPipelineService", "Pending", "Orchestration"})]
+	[ActivationPredicate(0, new bool[] {true, false, false}, new System.Type[] {typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState), typeof(Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType)}, new EXLangPredicateOperator[] {EXLangPredicateOperator.Equal, EXLangPredicateOperator.Equal, EXLangPredicateOperator.Equal}, new object[] {"SendPipelineService", "Pending", "Orchestration"})]
 	[StaticSubscription(0, "DocumentProcessing", "XmlDocument", 0, 0, true)]
 	[StaticSubscription(1, "DocumentProcessing", "XmlDocument", -1, 0, false)]
 	[StaticConvoy(0, new System.Type[] {typeof(ItineraryConvoyCT)})]
@@ -165,7 +165,7 @@ namespace ESB.Extensions.Services
 
 		static SendPipelineService()
 		{
-			__access=(EXLangSAccess)4;
+			__access=EXLangSAccess.eInternal;
 			__execable=false;
 			// The service id is hashed from the type. Renaming or moving the class changes the id
 			// that UUID and ServiceId report.

@@ -9,11 +9,11 @@ namespace ESB.Extensions.Services
     /// Messages join the same orchestration instance only when both BatchId and SequenceId match;
     /// changing or reordering these property types changes which messages correlate.
     /// </summary>
-    [Microsoft.XLANGs.BaseTypes.CorrelationTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "ESB.Extensions.Schemas.BatchId", "ESB.Extensions.Schemas.SequenceId")]
+    [Microsoft.XLANGs.BaseTypes.CorrelationTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "ESB.Extensions.Schemas.BatchId", "ESB.Extensions.Schemas.SequenceId")]
     internal sealed class SequenceCT : Microsoft.XLANGs.Core.CorrelationType
     {
         
-        public static readonly Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public static readonly Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
         
         /// <summary>
         /// Shared by Properties and PropertiesList, so both always return the same array instance

@@ -14,14 +14,14 @@ namespace ESB.Extensions.Services
     /// Declares a single operation carrying only SqlNotificationMT, matching the one-way flow
     /// below.
     /// </summary>
-    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "")]
+    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "")]
     [Microsoft.XLANGs.BaseTypes.PortTypeOperationAttribute("SqlNotification", new System.Type[] {
             typeof(SqlNotificationMT)}, new string[] {})]
     [System.SerializableAttribute()]
     internal sealed class SqlNotificationPortType : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase
     {
         
-        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
         
         // One-way: the response type is null, so the port receives a notification and never sends
         // a reply.

@@ -11,13 +11,13 @@ namespace ESB.Extensions.Services
     /// One-way port type carrying any XML document; the operation name matches the OperationInfo name
     /// and the OperationsInformation key.
     /// </summary>
-    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "")]
+    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "")]
     [Microsoft.XLANGs.BaseTypes.PortTypeOperationAttribute("XmlDocument", new System.Type[] {
             typeof(__messagetype_System_Xml_XmlDocument)}, new string[] {})]
     [System.SerializableAttribute()]
     internal sealed class XmlDocumentPortType : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase
     {
-        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
 
         public static Microsoft.XLANGs.Core.OperationInfo XmlDocument = new Microsoft.XLANGs.Core.OperationInfo("XmlDocument", OperationFlow.OneWay, typeof(ESB.Extensions.Services.XmlDocumentPortType), typeof(__messagetype_System_Xml_XmlDocument), null, new System.Type[] {}, new string[] {});
 
@@ -48,13 +48,13 @@ namespace ESB.Extensions.Services
     }
 
     /// <summary>One-way port type that posts fault messages to exception handling.</summary>
-    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4)), "")]
+    [Microsoft.XLANGs.BaseTypes.PortTypeAttribute(Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal, "")]
     [Microsoft.XLANGs.BaseTypes.PortTypeOperationAttribute("PostFault", new System.Type[] {
             typeof(FaultMsgType)}, new string[] {})]
     [System.SerializableAttribute()]
     internal sealed class FaultProcessingType : Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase
     {
-        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = ((Microsoft.XLANGs.BaseTypes.EXLangSAccess)(4));
+        public readonly static Microsoft.XLANGs.BaseTypes.EXLangSAccess __access = Microsoft.XLANGs.BaseTypes.EXLangSAccess.eInternal;
 
         public static Microsoft.XLANGs.Core.OperationInfo PostFault = new Microsoft.XLANGs.Core.OperationInfo("PostFault", OperationFlow.OneWay, typeof(ESB.Extensions.Services.FaultProcessingType), typeof(FaultMsgType), null, new System.Type[] {}, new string[] {});
 
