@@ -54,7 +54,7 @@ namespace ESB.Extensions.Services
             get
             {
                 System.Collections.Hashtable h = new System.Collections.Hashtable();
-                h[((string)("MergeBatchSequence"))] = MergeBatchSequence;
+                h["MergeBatchSequence"] = MergeBatchSequence;
                 return h;
             }
         }

@@ -492,7 +492,7 @@ namespace ESB.Extensions.Services {
             }
 
             public override bool OnError() {
-                ((Microsoft.XLANGs.Core.Context)(this)).Finally();
+                this.Finally();
                 return false;
             }
         }

@@ -564,7 +564,7 @@ namespace ESB.Extensions.Services
             __txc.__OutputMessage = __dc.__OutputMessage;
             if ((__txc.__OutputMessage != null))
             {
-                __c.RefMessage(((Microsoft.XLANGs.Core.XMessage)(__txc.__OutputMessage)));
+                __c.RefMessage(__txc.__OutputMessage);
             }
             // From here the scope counts as entered. Any fault after this point goes through the
             // scope's own handling instead of being treated as a failure before entry.
@@ -725,7 +725,7 @@ namespace ESB.Extensions.Services
             }
             _block21:
             ;
-            __txc.__go = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")))));
+            __txc.__go = ((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
             if ((PostProgressInc(__s, __c, 23) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -831,7 +831,7 @@ namespace ESB.Extensions.Services
             }
             _block31:
             ;
-            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")))));
+            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
             if ((PostProgressInc(__s, __c, 33) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -910,7 +910,7 @@ namespace ESB.Extensions.Services
             // The pipeline type comes from the itinerary-scope resolution, not from the dictionary
             // copied into this scope. A resolution without a receive pipeline type fails here. The
             // result is an enumerator over zero or more disassembled messages.
-            __txc.__outputMessages = Microsoft.XLANGs.Pipeline.XLANGPipelineManager.ExecuteReceivePipeline(__tc.__resolution.ReceivePipelineType, CreateMessageWrapperForUserCode(((Microsoft.XLANGs.BaseTypes.XLANGMessage)(__dc.__InboundMessage))));
+            __txc.__outputMessages = Microsoft.XLANGs.Pipeline.XLANGPipelineManager.ExecuteReceivePipeline(__tc.__resolution.ReceivePipelineType, CreateMessageWrapperForUserCode(__dc.__InboundMessage));
             if ((PostProgressInc(__s, __c, 41) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -985,18 +985,18 @@ namespace ESB.Extensions.Services
             // The part is loaded from null first so that the message exists in a constructed state
             // before the pipeline writes the current output into it.
             __localmessagevar0.part.LoadFrom(null);
-            __txc.__outputMessages.GetCurrent(CreateMessageWrapperForUserCode(((Microsoft.XLANGs.BaseTypes.XLANGMessage)(__localmessagevar0))));
+            __txc.__outputMessages.GetCurrent(CreateMessageWrapperForUserCode(__localmessagevar0));
             // The previous output message is released before the variable is reassigned, so that
             // only one output message at a time is kept alive by this scope.
             if ((__txc.__OutputMessage != null))
             {
-                __c.UnrefMessage(((Microsoft.XLANGs.Core.XMessage)(__txc.__OutputMessage)));
+                __c.UnrefMessage(__txc.__OutputMessage);
             }
             __txc.__OutputMessage = __localmessagevar0;
             // The new reference is taken before construction is marked complete. The message must
             // not be left unreferenced after the old one has been released.
-            __c.RefMessage(((Microsoft.XLANGs.Core.XMessage)(__txc.__OutputMessage)));
-            ((Microsoft.XLANGs.Core.XMessage)(__txc.__OutputMessage)).ConstructionCompleteEvent(true);
+            __c.RefMessage(__txc.__OutputMessage);
+            __txc.__OutputMessage.ConstructionCompleteEvent(true);
             if ((PostProgressInc(__s, __c, 47) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1076,7 +1076,7 @@ namespace ESB.Extensions.Services
             // iteration read the new dictionary, and the copy taken at entry is lost.
             _block52:
             ;
-            __txc.__resolutionDictionary = ((ESB.Extensions.Resolution.ResolutionDictionary)(ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(((Microsoft.XLANGs.BaseTypes.XLANGMessage)(__txc.__OutputMessage))), __tc.__resolver)));
+            __txc.__resolutionDictionary = ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(__txc.__OutputMessage), __tc.__resolver);
             if ((PostProgressInc(__s, __c, 54) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1086,7 +1086,7 @@ namespace ESB.Extensions.Services
             // reused for a later message.
             _block53:
             ;
-            __txc.__newItineraryString2 = ((System.String)(__txc.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml")));
+            __txc.__newItineraryString2 = __txc.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml");
             if ((PostProgressInc(__s, __c, 55) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1370,7 +1370,7 @@ namespace ESB.Extensions.Services
             }
             _block78:
             ;
-            __txc.__go = ((ESB.Extensions.Resolutions.Go)(((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")))));
+            __txc.__go = ((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
             if ((PostProgressInc(__s, __c, 80) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1474,7 +1474,7 @@ namespace ESB.Extensions.Services
             }
             _block88:
             ;
-            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")))));
+            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
             if ((PostProgressInc(__s, __c, 90) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;

@@ -44,7 +44,7 @@ namespace ESB.Extensions.Services {
                 // The fault message is copied by reference, so this scope registers its own
                 // reference to keep the message alive while the scope is active.
                 if ((__TxItinerary_2_Instance.__FaultMessage != null)) {
-                    _context2.RefMessage(((Microsoft.XLANGs.Core.XMessage)(__TxItinerary_2_Instance.__FaultMessage)));
+                    _context2.RefMessage(__TxItinerary_2_Instance.__FaultMessage);
                 }
                 _context2.PrologueCompleted = true;
                 if ((this.PostProgressInc(realSegment, _context2, 1) == false)) {
@@ -349,12 +349,12 @@ namespace ESB.Extensions.Services {
                 }
                 if (((__TxExecuteReceivePipeline_3_Instance != null) 
                             && (__TxExecuteReceivePipeline_3_Instance.__OutputMessage != null))) {
-                    __TxExecuteReceivePipeline_3_Instance.UnrefMessage(((Microsoft.XLANGs.Core.XMessage)(__TxExecuteReceivePipeline_3_Instance.__OutputMessage)));
+                    __TxExecuteReceivePipeline_3_Instance.UnrefMessage(__TxExecuteReceivePipeline_3_Instance.__OutputMessage);
                     __TxExecuteReceivePipeline_3_Instance.__OutputMessage = null;
                 }
                 if (((__ReceivePipelineService_1_Instance != null) 
                             && (__ReceivePipelineService_1_Instance.__OutputMessage != null))) {
-                    __ReceivePipelineService_1_Instance.UnrefMessage(((Microsoft.XLANGs.Core.XMessage)(__ReceivePipelineService_1_Instance.__OutputMessage)));
+                    __ReceivePipelineService_1_Instance.UnrefMessage(__ReceivePipelineService_1_Instance.__OutputMessage);
                     __ReceivePipelineService_1_Instance.__OutputMessage = null;
                 }
                 if (this.IsDebugged) {
@@ -416,7 +416,7 @@ namespace ESB.Extensions.Services {
             // Marking this segment done and notifying segment 1 hands control back to the
             // enclosing scope, which continues after this one.
             realSegment.SegmentDone();
-            _segments[1].PredecessorDone(((Microsoft.XLANGs.Core.Service)(this)));
+            _segments[1].PredecessorDone(this);
             return Microsoft.XLANGs.Core.StopConditions.Completed;
         }
     }

@@ -430,10 +430,10 @@ namespace ESB.Extensions.Services {
                 // a message owned by the TxItinerary context, so it persists with that scope.
                 faultMessage = ((FaultMsgType)(UnwrapMessageFromUserCode(Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.CreateFaultMessage(), TxItinerary, faultMessage)));
                 System.Diagnostics.Trace.WriteLine(">>> Fault msg has been created");
-                faultMessage.Body.SetDistinguishedField("FaultCode", ((object)("2111")));
-                faultMessage.Body.SetDistinguishedField("FaultDescription", ((object)("Exception while attempting to work with Itinerary Step")));
-                faultMessage.Body.SetDistinguishedField("FailureCategory", ((object)("Routing Failure")));
-                faultMessage.Body.SetDistinguishedField("FaultSeverity", ((object)(Microsoft.Practices.ESB.ExceptionHandling.FaultSeverity.Critical)));
+                faultMessage.Body.SetDistinguishedField("FaultCode", "2111");
+                faultMessage.Body.SetDistinguishedField("FaultDescription", "Exception while attempting to work with Itinerary Step");
+                faultMessage.Body.SetDistinguishedField("FailureCategory", "Routing Failure");
+                faultMessage.Body.SetDistinguishedField("FaultSeverity", Microsoft.Practices.ESB.ExceptionHandling.FaultSeverity.Critical);
                 // AddMessage must run before the fault is published to TxItinerary.__FaultMessage;
                 // only messages attached before the send travel with it.
                 Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.AddMessage(CreateMessageWrapperForUserCode(faultMessage), CreateMessageWrapperForUserCode(serviceContext.__InboundMessage));
@@ -441,9 +441,9 @@ namespace ESB.Extensions.Services {
                 // before the new one is referenced, which keeps the context's message reference
                 // counts balanced when this step reruns.
                 if (TxItinerary.__FaultMessage != null)
-                    ((Microsoft.XLANGs.Core.Context)TxItinerary).UnrefMessage(TxItinerary.__FaultMessage);
+                    TxItinerary.UnrefMessage(TxItinerary.__FaultMessage);
                 TxItinerary.__FaultMessage = faultMessage;
-                ((Microsoft.XLANGs.Core.Context)TxItinerary).RefMessage(TxItinerary.__FaultMessage);
+                TxItinerary.RefMessage(TxItinerary.__FaultMessage);
                 // Marks the message as fully built; the send and tracking steps below read
                 // TxItinerary.__FaultMessage only after this point.
                 TxItinerary.__FaultMessage.ConstructionCompleteEvent(true);
@@ -476,7 +476,7 @@ namespace ESB.Extensions.Services {
             // The scope must reach pending commit before the send. If it cannot yet, the segment
             // returns Blocked and reruns this step later with progress still at 6.
             if (progress <= 6) {
-                if (!(((Microsoft.XLANGs.Core.Context)TxItinerary).PrepareToPendingCommit(segment))) {
+                if (!(TxItinerary.PrepareToPendingCommit(segment))) {
                     return Microsoft.XLANGs.Core.StopConditions.Blocked;
                 }
                 if (!(this.PostProgressInc(segment, context, 7))) {

@@ -102,15 +102,15 @@ namespace ESB.Extensions.Services
 			// Each segment's index in this array has to match its position in __progressLocations,
 			// because the segment with index i reports progress through __progressLocation i.
 			service._segments=new Microsoft.XLANGs.Core.Segment[] {
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment0, 0, 0, 0),
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment1, 1, 1, 1),
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment2, 1, 2, 2),
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment3, 1, 3, 3),
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment4, 1, 3, 4),
-				new global::Microsoft.XLANGs.Core.Segment((global::Microsoft.XLANGs.Core.Segment.SegmentCode) segment5, 1, 2, 5),
+				new global::Microsoft.XLANGs.Core.Segment(segment0, 0, 0, 0),
+				new global::Microsoft.XLANGs.Core.Segment(segment1, 1, 1, 1),
+				new global::Microsoft.XLANGs.Core.Segment(segment2, 1, 2, 2),
+				new global::Microsoft.XLANGs.Core.Segment(segment3, 1, 3, 3),
+				new global::Microsoft.XLANGs.Core.Segment(segment4, 1, 3, 4),
+				new global::Microsoft.XLANGs.Core.Segment(segment5, 1, 2, 5),
             };
 			// Starts with no locks held.
-			_Locks=((long) 0);
+			_Locks=0;
 			_rootContext=new SendPipelineService.__SendPipelineService_root_0(this);
 			// Sized for four state managers, but only slot 0 is filled here, with the root
 			// context.

@@ -41,7 +41,7 @@ namespace ESB.Extensions.Services
             get
             {
                 System.Collections.Hashtable h = new System.Collections.Hashtable();
-                h[((string)("XmlDocument"))] = XmlDocument;
+                h["XmlDocument"] = XmlDocument;
                 return h;
             }
         }
@@ -78,7 +78,7 @@ namespace ESB.Extensions.Services
             get
             {
                 System.Collections.Hashtable h = new System.Collections.Hashtable();
-                h[((string)("PostFault"))] = PostFault;
+                h["PostFault"] = PostFault;
                 return h;
             }
         }
