@@ -74,25 +74,19 @@ namespace ESB.Extensions.Services
       _prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceName = new Microsoft.Practices.ESB.Itinerary.Schemas.ServiceName();
       _prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceState = new Microsoft.Practices.ESB.Itinerary.Schemas.ServiceState();
       _prop_Microsoft_Practices_ESB_Itinerary_Schemas_ServiceType = new Microsoft.Practices.ESB.Itinerary.Schemas.ServiceType();
-      {
-        // One predicate group describes the filter of the single activating subscription.
-        PredicateGroup[] predVar2 = new PredicateGroup[1];
-        predVar2[0] = new PredicateSet0_0();
-        _predicates0 = predVar2;
-      }
-      {
-        // Port order matters: index 0 is the activating receive port that
-        // StaticSubscriptionsInformation and PortsInformation read by position, and index 1 is the
-        // outbound fault port. Fields are found by name through reflection, so renaming
-        // DocumentProcessing or FaultProcessing without updating these strings yields a null
-        // FieldInfo.
-        PortInfo[] portInfoVar0 = new PortInfo[2];
-        portInfoVar0[0] = new PortInfo(new Microsoft.XLANGs.Core.OperationInfo[] {
-              XmlDocumentPortType.XmlDocument}, typeof(ReceivePipelineService).GetField("DocumentProcessing", (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)), Microsoft.XLANGs.BaseTypes.Polarity.implements, false, HashHelper.HashPort(typeof(ReceivePipelineService), "DocumentProcessing"), null);
-        portInfoVar0[1] = new PortInfo(new Microsoft.XLANGs.Core.OperationInfo[] {
-              FaultProcessingType.PostFault}, typeof(ReceivePipelineService).GetField("FaultProcessing", (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)), Microsoft.XLANGs.BaseTypes.Polarity.uses, false, HashHelper.HashPort(typeof(ReceivePipelineService), "FaultProcessing"), null);
-        _portInfo = portInfoVar0;
-      }
+      // One predicate group describes the filter of the single activating subscription.
+      _predicates0 = new PredicateGroup[1];
+      _predicates0[0] = new PredicateSet0_0();
+      // Port order matters: index 0 is the activating receive port that
+      // StaticSubscriptionsInformation and PortsInformation read by position, and index 1 is the
+      // outbound fault port. Fields are found by name through reflection, so renaming
+      // DocumentProcessing or FaultProcessing without updating these strings yields a null
+      // FieldInfo.
+      _portInfo = new PortInfo[2];
+      _portInfo[0] = new PortInfo(new Microsoft.XLANGs.Core.OperationInfo[] {
+            XmlDocumentPortType.XmlDocument}, typeof(ReceivePipelineService).GetField("DocumentProcessing", (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)), Microsoft.XLANGs.BaseTypes.Polarity.implements, false, HashHelper.HashPort(typeof(ReceivePipelineService), "DocumentProcessing"), null);
+      _portInfo[1] = new PortInfo(new Microsoft.XLANGs.Core.OperationInfo[] {
+            FaultProcessingType.PostFault}, typeof(ReceivePipelineService).GetField("FaultProcessing", (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)), Microsoft.XLANGs.BaseTypes.Polarity.uses, false, HashHelper.HashPort(typeof(ReceivePipelineService), "FaultProcessing"), null);
       // The service id is a hash of the type, so it stays stable across instances and is cached
       // together with the static state below.
       _serviceId = HashHelper.HashServiceType(typeof(ReceivePipelineService));
@@ -205,10 +199,9 @@ namespace ESB.Extensions.Services
           new EventData((Microsoft.XLANGs.RuntimeTypes.Operation)0x00000006)};
       // Segment 0's table: steps 0 to 2 report location 0, and steps 3 and 4, the commit and
       // cleanup steps of segment0, report location 3.
-      int[] locations0 = new int[5];
-      locations0[3] = 3;
-      locations0[4] = 3;
-      __progressLocation0 = locations0;
+      __progressLocation0 = new int[5];
+      __progressLocation0[3] = 3;
+      __progressLocation0[4] = 3;
       // Segment 1's table maps each progress step to a tracking location index; the 77 near the
       // end is the last entry of __eventLocations, the closing mark of the level-1 shape that
       // opens at index 4.
@@ -395,17 +388,14 @@ namespace ESB.Extensions.Services
           75,
           76,
           76};
-      {
-        // The outer index is the segment number, so this array must keep the same order and count
-        // as the five segments built in ConstructorHelper.
-        int[][] locations1 = new int[5][];
-        locations1[0] = __progressLocation0;
-        locations1[1] = __progressLocation1;
-        locations1[2] = __progressLocation2;
-        locations1[3] = __progressLocation3;
-        locations1[4] = __progressLocation4;
-        __progressLocations = locations1;
-      }
+      // The outer index is the segment number, so this array must keep the same order and count
+      // as the five segments built in ConstructorHelper.
+      __progressLocations = new int[5][];
+      __progressLocations[0] = __progressLocation0;
+      __progressLocations[1] = __progressLocation1;
+      __progressLocations[2] = __progressLocation2;
+      __progressLocations[3] = __progressLocation3;
+      __progressLocations[4] = __progressLocation4;
       // CacheStaticState comes last so that every static table above is already assigned when it
       // is cached.
       _lockIdentity = new object();
