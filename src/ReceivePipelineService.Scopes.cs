@@ -6,23 +6,23 @@ namespace ESB.Extensions.Services {
 
         /// <summary>
         /// This is the catch block of the TxItinerary scope, written as a resumable state machine.
-        /// p.Progress records how far it got, so after a dehydration, a debugger break or an event
+        /// segment.Progress records how far it got, so after a dehydration, a debugger break or an event
         /// boundary it picks up at the same step and does not repeat earlier ones.
         /// </summary>
         public Microsoft.XLANGs.Core.StopConditions segment4(Microsoft.XLANGs.Core.StopConditions stopOn) {
-            Microsoft.XLANGs.Core.Segment p = this._segments[4];
-            Microsoft.XLANGs.Core.Context s = ((Microsoft.XLANGs.Core.Context)(this._stateMgrs[2]));
+            Microsoft.XLANGs.Core.Segment segment = this._segments[4];
+            Microsoft.XLANGs.Core.Context context = ((Microsoft.XLANGs.Core.Context)(this._stateMgrs[2]));
             __ReceivePipelineService_root_0 root = ((__ReceivePipelineService_root_0)(this._stateMgrs[0]));
-            __ReceivePipelineService_1 __StateMgr = ((__ReceivePipelineService_1)(this._stateMgrs[1]));
-            __TxItinerary_2 __StateMgr2 = ((__TxItinerary_2)(this._stateMgrs[2]));
+            __ReceivePipelineService_1 serviceScope = ((__ReceivePipelineService_1)(this._stateMgrs[1]));
+            __TxItinerary_2 itineraryScope = ((__TxItinerary_2)(this._stateMgrs[2]));
             // On resume, the step checks below skip every step that has already finished.
-            int step = p.Progress;
+            int step = segment.Progress;
             if (step == 0) {
                 base.OnBeginCatchHandler(2);
                 // PostProgressInc saves the new progress after the work is done. If it returns
                 // false, the scope state is no longer valid and the segment stops with
                 // InvalidCrdState.
-                if (!this.PostProgressInc(p, s, 1)) {
+                if (!this.PostProgressInc(segment, context, 1)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 step = 1;
@@ -30,7 +30,7 @@ namespace ESB.Extensions.Services {
             if (step == 1) {
                 // PreProgressInc saves the progress before the step runs. The steps that only fire
                 // tracking events use it, so a resumed run does not fire them twice.
-                if (!this.PreProgressInc(p, s, 2)) {
+                if (!this.PreProgressInc(segment, context, 2)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 this.Tracker.FireEvent(__eventLocations[70], __eventData[16], this._stateMgrs[2].TrackDataStream);
@@ -42,7 +42,7 @@ namespace ESB.Extensions.Services {
                 step = 2;
             }
             if (step == 2) {
-                if (!this.PreProgressInc(p, s, 3)) {
+                if (!this.PreProgressInc(segment, context, 3)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 this.Tracker.FireEvent(__eventLocations[71], __eventData[11], this._stateMgrs[2].TrackDataStream);
@@ -55,11 +55,11 @@ namespace ESB.Extensions.Services {
                 // The fault message is built in a local variable and only assigned to
                 // __FaultMessage once it is complete. Other code never sees a half-filled message.
                 global::ESB.Extensions.Services.FaultMsgType __local__fault__;
-                __local__fault__ = new global::ESB.Extensions.Services.FaultMsgType("FaultMessage", __StateMgr2);
+                __local__fault__ = new global::ESB.Extensions.Services.FaultMsgType("FaultMessage", itineraryScope);
                 // CreateFaultMessage comes from ESB exception management.
                 // UnwrapMessageFromUserCode turns its result into the typed message owned by this
                 // scope.
-                __local__fault__ = ((global::ESB.Extensions.Services.FaultMsgType)(base.UnwrapMessageFromUserCode(global::Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.CreateFaultMessage(), __StateMgr2, __local__fault__)));
+                __local__fault__ = ((global::ESB.Extensions.Services.FaultMsgType)(base.UnwrapMessageFromUserCode(global::Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.CreateFaultMessage(), itineraryScope, __local__fault__)));
                 System.Diagnostics.Trace.WriteLine(">>> Fault msg has been created");
                 // A fixed code and category mark every failure caught here as a critical routing
                 // failure, whatever the actual exception was. The exception text is only added
@@ -70,31 +70,31 @@ namespace ESB.Extensions.Services {
                 __local__fault__.Body.SetDistinguishedField("FaultSeverity", Microsoft.Practices.ESB.ExceptionHandling.FaultSeverity.Critical);
                 // The original inbound message is attached, so fault handling gets the document
                 // that failed together with the fault.
-                global::Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.AddMessage(base.CreateMessageWrapperForUserCode(__local__fault__), base.CreateMessageWrapperForUserCode(__StateMgr.__InboundMessage));
+                global::Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.AddMessage(base.CreateMessageWrapperForUserCode(__local__fault__), base.CreateMessageWrapperForUserCode(serviceScope.__InboundMessage));
                 // Any earlier fault message loses its reference before it is replaced, so the
                 // scope does not hold two references.
-                if (!((__StateMgr2.__FaultMessage) == (null))) {
-                    __StateMgr2.UnrefMessage(__StateMgr2.__FaultMessage);
+                if (!((itineraryScope.__FaultMessage) == (null))) {
+                    itineraryScope.UnrefMessage(itineraryScope.__FaultMessage);
                 }
-                __StateMgr2.__FaultMessage = __local__fault__;
+                itineraryScope.__FaultMessage = __local__fault__;
                 // The new message is referenced and marked as fully constructed before it is
                 // tracked or sent. The send below expects a finished message.
-                __StateMgr2.RefMessage(__StateMgr2.__FaultMessage);
-                __StateMgr2.__FaultMessage.ConstructionCompleteEvent(true);
+                itineraryScope.RefMessage(itineraryScope.__FaultMessage);
+                itineraryScope.__FaultMessage.ConstructionCompleteEvent(true);
                 // Progress is saved only after the whole construction, so a resumed run rebuilds
                 // the message from scratch rather than starting halfway through.
-                if (!this.PostProgressInc(p, s, 4)) {
+                if (!this.PostProgressInc(segment, context, 4)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 step = 4;
             }
             if (step == 4) {
-                if (!this.PreProgressInc(p, s, 5)) {
+                if (!this.PreProgressInc(segment, context, 5)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 Microsoft.XLANGs.RuntimeTypes.EventData __msgEvent1;
                 __msgEvent1 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Construct);
-                __msgEvent1.Messages.Add(__StateMgr2.__FaultMessage);
+                __msgEvent1.Messages.Add(itineraryScope.__FaultMessage);
                 this.Tracker.FireEvent(__eventLocations[72], __msgEvent1, this._stateMgrs[2].TrackDataStream);
                 if (base.IsDebugged) {
                     return Microsoft.XLANGs.Core.StopConditions.Debugger;
@@ -102,7 +102,7 @@ namespace ESB.Extensions.Services {
                 step = 5;
             }
             if (step == 5) {
-                if (!this.PreProgressInc(p, s, 6)) {
+                if (!this.PreProgressInc(segment, context, 6)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 this.Tracker.FireEvent(__eventLocations[73], __eventData[17], this._stateMgrs[2].TrackDataStream);
@@ -115,21 +115,21 @@ namespace ESB.Extensions.Services {
                 // The long-running scope has to reach pending commit before the send. If it cannot
                 // get there yet, the segment stops with LongTransaction and retries this step
                 // later.
-                if (!__StateMgr2.PrepareToPendingCommit(p)) {
+                if (!itineraryScope.PrepareToPendingCommit(segment)) {
                     return Microsoft.XLANGs.Core.StopConditions.LongTransaction;
                 }
-                if (!this.PostProgressInc(p, s, 7)) {
+                if (!this.PostProgressInc(segment, context, 7)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 step = 7;
             }
             if (step == 7) {
-                if (!this.PreProgressInc(p, s, 8)) {
+                if (!this.PreProgressInc(segment, context, 8)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 // Sends the fault on the FaultProcessing port. The target step (8) is saved before
                 // the send, so a resumed run does not send again.
-                this.FaultProcessing.SendMessage(0, __StateMgr2.__FaultMessage, null, null, __StateMgr2, p, Microsoft.XLANGs.Core.ActivityFlags.None);
+                this.FaultProcessing.SendMessage(0, itineraryScope.__FaultMessage, null, null, itineraryScope, segment, Microsoft.XLANGs.Core.ActivityFlags.None);
                 // If the caller asked to stop at event boundaries, the segment returns here right
                 // after the send. The next call resumes at step 8.
                 if ((stopOn & Microsoft.XLANGs.Core.StopConditions.EventBoundary)
@@ -139,12 +139,12 @@ namespace ESB.Extensions.Services {
                 step = 8;
             }
             if (step == 8) {
-                if (!this.PreProgressInc(p, s, 9)) {
+                if (!this.PreProgressInc(segment, context, 9)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 Microsoft.XLANGs.RuntimeTypes.EventData __event1;
                 __event1 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.SendMessage);
-                __event1.Messages.Add(__StateMgr2.__FaultMessage);
+                __event1.Messages.Add(itineraryScope.__FaultMessage);
                 __event1.PortName = "FaultProcessing";
                 this.Tracker.FireEvent(__eventLocations[74], __event1, this._stateMgrs[2].TrackDataStream);
                 if (base.IsDebugged) {
@@ -153,7 +153,7 @@ namespace ESB.Extensions.Services {
                 step = 9;
             }
             if (step == 9) {
-                if (!this.PreProgressInc(p, s, 10)) {
+                if (!this.PreProgressInc(segment, context, 10)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 this.Tracker.FireEvent(__eventLocations[75], __eventData[18], this._stateMgrs[2].TrackDataStream);
@@ -165,18 +165,18 @@ namespace ESB.Extensions.Services {
             if (step == 10) {
                 // Reads __ex_0, so it must run before the exception is cleared below. The
                 // termination reason holds the exception message.
-                this.RequestTerminate(__StateMgr2, ("An unexpected faulure occured during Resolution process : " + __StateMgr2.__ex_0.Message));
+                this.RequestTerminate(itineraryScope, ("An unexpected faulure occured during Resolution process : " + itineraryScope.__ex_0.Message));
                 // The run ends here with step 10. Steps 11 and 12, the normal end of the catch
                 // handler, are never reached after this path.
-                p.SegmentDone();
+                segment.SegmentDone();
                 // Clears the stored exception after use so the scope no longer holds on to it.
-                if (!((__StateMgr2) == (null))) {
-                    __StateMgr2.__ex_0 = null;
+                if (!((itineraryScope) == (null))) {
+                    itineraryScope.__ex_0 = null;
                 }
                 return Microsoft.XLANGs.Core.StopConditions.Completed;
             }
             if (step == 11) {
-                if (!this.PreProgressInc(p, s, 12)) {
+                if (!this.PreProgressInc(segment, context, 12)) {
                     return Microsoft.XLANGs.Core.StopConditions.InvalidCrdState;
                 }
                 this.Tracker.FireEvent(__eventLocations[76], __eventData[19], this._stateMgrs[2].TrackDataStream);
@@ -188,9 +188,9 @@ namespace ESB.Extensions.Services {
             if (step == 12) {
                 // This is the normal way out of the catch. It clears the saved exception before
                 // telling the engine that catch handler 2 has ended.
-                __StateMgr2.__exv__ = null;
-                base.OnEndCatchHandler(2, p);
-                p.SegmentDone();
+                itineraryScope.__exv__ = null;
+                base.OnEndCatchHandler(2, segment);
+                segment.SegmentDone();
             }
             return Microsoft.XLANGs.Core.StopConditions.Completed;
         }

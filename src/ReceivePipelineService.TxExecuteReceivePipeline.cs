@@ -43,9 +43,9 @@ namespace ESB.Extensions.Services
             // casts must stay in step with how the state managers are laid out.
             Microsoft.XLANGs.Core.Segment __s = _segments[3];
             Microsoft.XLANGs.Core.Context __c = ((Microsoft.XLANGs.Core.Context)(_stateMgrs[3]));
-            ESB.Extensions.Services.ReceivePipelineService.__ReceivePipelineService_1 __dc = ((ESB.Extensions.Services.ReceivePipelineService.__ReceivePipelineService_1)(_stateMgrs[1]));
-            ESB.Extensions.Services.ReceivePipelineService.__TxItinerary_2 __tc = ((ESB.Extensions.Services.ReceivePipelineService.__TxItinerary_2)(_stateMgrs[2]));
-            ESB.Extensions.Services.ReceivePipelineService.__TxExecuteReceivePipeline_3 __txc = ((ESB.Extensions.Services.ReceivePipelineService.__TxExecuteReceivePipeline_3)(_stateMgrs[3]));
+            ESB.Extensions.Services.ReceivePipelineService.__ReceivePipelineService_1 serviceScope = ((ESB.Extensions.Services.ReceivePipelineService.__ReceivePipelineService_1)(_stateMgrs[1]));
+            ESB.Extensions.Services.ReceivePipelineService.__TxItinerary_2 itineraryScope = ((ESB.Extensions.Services.ReceivePipelineService.__TxItinerary_2)(_stateMgrs[2]));
+            ESB.Extensions.Services.ReceivePipelineService.__TxExecuteReceivePipeline_3 pipelineScope = ((ESB.Extensions.Services.ReceivePipelineService.__TxExecuteReceivePipeline_3)(_stateMgrs[3]));
             // Resume dispatch: progress value k jumps to label _block(k-1), which is the point
             // just after the step that stored k. Progress 0 falls through to a fresh start. Any
             // value above 101 jumps straight to the final return, so a scope already past its
@@ -468,7 +468,7 @@ namespace ESB.Extensions.Services
             // Locks 0 to 7 are taken in a fixed order, and the progress counter moves after each
             // one so that a resume never takes the same lock twice. A refused lock dehydrates the
             // instance and the same lock is retried on resume.
-            if ((__txc.LockRead(0, _segments[3]) == false))
+            if ((pipelineScope.LockRead(0, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -478,7 +478,7 @@ namespace ESB.Extensions.Services
             }
             _block0:
             ;
-            if ((__txc.LockRead(1, _segments[3]) == false))
+            if ((pipelineScope.LockRead(1, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -488,7 +488,7 @@ namespace ESB.Extensions.Services
             }
             _block1:
             ;
-            if ((__txc.LockRead(2, _segments[3]) == false))
+            if ((pipelineScope.LockRead(2, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -501,7 +501,7 @@ namespace ESB.Extensions.Services
             // Locks 3 and 5 are taken for writing, the others only for reading. Changing a
             // variable's access mode here without changing how the variable is used can let a
             // concurrent scope see partial writes.
-            if ((__txc.LockWrite(3, _segments[3]) == false))
+            if ((pipelineScope.LockWrite(3, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -511,7 +511,7 @@ namespace ESB.Extensions.Services
             }
             _block3:
             ;
-            if ((__txc.LockRead(4, _segments[3]) == false))
+            if ((pipelineScope.LockRead(4, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -521,7 +521,7 @@ namespace ESB.Extensions.Services
             }
             _block4:
             ;
-            if ((__txc.LockWrite(5, _segments[3]) == false))
+            if ((pipelineScope.LockWrite(5, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -531,7 +531,7 @@ namespace ESB.Extensions.Services
             }
             _block5:
             ;
-            if ((__txc.LockRead(6, _segments[3]) == false))
+            if ((pipelineScope.LockRead(6, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -541,7 +541,7 @@ namespace ESB.Extensions.Services
             }
             _block6:
             ;
-            if ((__txc.LockRead(7, _segments[3]) == false))
+            if ((pipelineScope.LockRead(7, _segments[3]) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -553,18 +553,18 @@ namespace ESB.Extensions.Services
             ;
             // Scope-local variables start out null. If the prologue is ever left before the
             // initialisers that follow it, the cleanup block still sees a known state.
-            __txc.__outputMessages = null;
-            __txc.__go = null;
-            __txc.__newItineraryString2 = null;
-            __txc.__mergeBatchSequenceRequest = null;
-            __txc.__resolutionDictionary = ((ESB.Extensions.Resolution.ResolutionDictionary)(__c.SaveObject(__tc.__resolutionDictionary, 0)));
+            pipelineScope.__outputMessages = null;
+            pipelineScope.__go = null;
+            pipelineScope.__newItineraryString2 = null;
+            pipelineScope.__mergeBatchSequenceRequest = null;
+            pipelineScope.__resolutionDictionary = ((ESB.Extensions.Resolution.ResolutionDictionary)(__c.SaveObject(itineraryScope.__resolutionDictionary, 0)));
             // The scope starts from the output message held at service level and takes its own
             // reference to it. The matching release happens when a pipeline output replaces it
             // inside the loop.
-            __txc.__OutputMessage = __dc.__OutputMessage;
-            if ((__txc.__OutputMessage != null))
+            pipelineScope.__OutputMessage = serviceScope.__OutputMessage;
+            if ((pipelineScope.__OutputMessage != null))
             {
-                __c.RefMessage(__txc.__OutputMessage);
+                __c.RefMessage(pipelineScope.__OutputMessage);
             }
             // From here the scope counts as entered. Any fault after this point goes through the
             // scope's own handling instead of being treated as a failure before entry.
@@ -577,7 +577,7 @@ namespace ESB.Extensions.Services
             ;
             // The defaults below are placeholders only. They are overwritten when the resolution
             // supplies real values, and the later branches test the dictionary, not these objects.
-            __txc.__go = new ESB.Extensions.Resolutions.Go();
+            pipelineScope.__go = new ESB.Extensions.Resolutions.Go();
             if ((PostProgressInc(__s, __c, 10) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -586,14 +586,14 @@ namespace ESB.Extensions.Services
             ;
             // An empty string, not null, means no itinerary came from the second resolver. The
             // later IsNullOrEmpty test treats both the same way.
-            __txc.__newItineraryString2 = "";
+            pipelineScope.__newItineraryString2 = "";
             if ((PostProgressInc(__s, __c, 11) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
             _block10:
             ;
-            __txc.__mergeBatchSequenceRequest = new ESB.Extensions.Resolutions.sp_MergeBatchSequence();
+            pipelineScope.__mergeBatchSequenceRequest = new ESB.Extensions.Resolutions.sp_MergeBatchSequence();
             if ((PostProgressInc(__s, __c, 12) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -616,7 +616,7 @@ namespace ESB.Extensions.Services
             // The inbound message is advanced only when an itinerary string was resolved earlier
             // and the itinerary has a next step. If either condition is missing, this call is
             // skipped and the pipeline runs on the message as it is.
-            if ((System.String.IsNullOrEmpty(__tc.__newItineraryString1) || (__tc.__hasNextStep == false)))
+            if ((System.String.IsNullOrEmpty(itineraryScope.__newItineraryString1) || (itineraryScope.__hasNextStep == false)))
             {
                 if ((PostProgressInc(__s, __c, 18) == false))
                 {
@@ -644,7 +644,7 @@ namespace ESB.Extensions.Services
             // A persistence point is taken before every call to another service. If the process
             // stops during the call, the instance resumes after the recorded progress and does not
             // repeat the work already done in this scope.
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -660,14 +660,14 @@ namespace ESB.Extensions.Services
             }
             // The call hands control to AdvanceItinerary. When it returns, execution continues at
             // the label that follows, where progress 17 resumes.
-            ExecService(__txc, typeof(AdvanceItinerary), new System.Object[] {
-                        __dc.__InboundMessage});
+            ExecService(pipelineScope, typeof(AdvanceItinerary), new System.Object[] {
+                        serviceScope.__InboundMessage});
             _block16:
             ;
             // This end-of-call event lists the inbound message so that tracking shows which
             // message the itinerary was advanced on.
             Microsoft.XLANGs.RuntimeTypes.EventData __eventLocal0 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Call);
-            __eventLocal0.Messages.Add(__dc.__InboundMessage);
+            __eventLocal0.Messages.Add(serviceScope.__InboundMessage);
             Tracker.FireEvent(__eventLocations[23], __eventLocal0, _stateMgrs[3].TrackDataStream);
             if ((PostProgressInc(__s, __c, 18) == false))
             {
@@ -700,7 +700,7 @@ namespace ESB.Extensions.Services
             // The first resolution's dictionary decides whether a trigger message is published
             // before the pipeline runs. A missing "ESB.Extensions.Resolutions.Go" entry skips the
             // publish entirely.
-            if ((__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go") == null))
+            if ((pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go") == null))
             {
                 if ((PostProgressInc(__s, __c, 28) == false))
                 {
@@ -725,7 +725,7 @@ namespace ESB.Extensions.Services
             }
             _block21:
             ;
-            __txc.__go = ((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
+            pipelineScope.__go = ((ESB.Extensions.Resolutions.Go)(pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
             if ((PostProgressInc(__s, __c, 23) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -754,7 +754,7 @@ namespace ESB.Extensions.Services
             }
             _block24:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -771,8 +771,8 @@ namespace ESB.Extensions.Services
             // The trigger is published once per activation here, before any pipeline output
             // exists. The second-resolver path further down can publish again for each output
             // message.
-            ExecService(__txc, typeof(PublishGoMsg), new System.Object[] {
-                        __txc.__go});
+            ExecService(pipelineScope, typeof(PublishGoMsg), new System.Object[] {
+                        pipelineScope.__go});
             _block26:
             ;
             Tracker.FireEvent(__eventLocations[29], __eventData[8], _stateMgrs[3].TrackDataStream);
@@ -806,7 +806,7 @@ namespace ESB.Extensions.Services
             ;
             // Batch registration follows the same rule: it runs only when the first resolution
             // supplied an "ESB.Extensions.Resolutions.sp_MergeBatchSequence" entry.
-            if ((__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence") == null))
+            if ((pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence") == null))
             {
                 if ((PostProgressInc(__s, __c, 38) == false))
                 {
@@ -831,7 +831,7 @@ namespace ESB.Extensions.Services
             }
             _block31:
             ;
-            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
+            pipelineScope.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
             if ((PostProgressInc(__s, __c, 33) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -860,7 +860,7 @@ namespace ESB.Extensions.Services
             }
             _block34:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -874,8 +874,8 @@ namespace ESB.Extensions.Services
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
-            ExecService(__txc, typeof(RegisterBatch), new System.Object[] {
-                        __txc.__mergeBatchSequenceRequest});
+            ExecService(pipelineScope, typeof(RegisterBatch), new System.Object[] {
+                        pipelineScope.__mergeBatchSequenceRequest});
             _block36:
             ;
             Tracker.FireEvent(__eventLocations[35], __eventData[8], _stateMgrs[3].TrackDataStream);
@@ -910,7 +910,7 @@ namespace ESB.Extensions.Services
             // The pipeline type comes from the itinerary-scope resolution, not from the dictionary
             // copied into this scope. A resolution without a receive pipeline type fails here. The
             // result is an enumerator over zero or more disassembled messages.
-            __txc.__outputMessages = Microsoft.XLANGs.Pipeline.XLANGPipelineManager.ExecuteReceivePipeline(__tc.__resolution.ReceivePipelineType, CreateMessageWrapperForUserCode(__dc.__InboundMessage));
+            pipelineScope.__outputMessages = Microsoft.XLANGs.Pipeline.XLANGPipelineManager.ExecuteReceivePipeline(itineraryScope.__resolution.ReceivePipelineType, CreateMessageWrapperForUserCode(serviceScope.__InboundMessage));
             if ((PostProgressInc(__s, __c, 41) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -943,7 +943,7 @@ namespace ESB.Extensions.Services
             // go straight to cleanup. Every iteration returns here through progress 43, so a
             // resume in the middle of the loop continues with the current message, not with the
             // first one.
-            if ((__txc.__outputMessages.MoveNext() == false))
+            if ((pipelineScope.__outputMessages.MoveNext() == false))
             {
                 if ((PostProgressInc(__s, __c, 98) == false))
                 {
@@ -981,22 +981,22 @@ namespace ESB.Extensions.Services
             ;
             // A fresh message is built for each output. The output messages therefore never share
             // a body, and one message is not overwritten while an earlier one is still referenced.
-            __messagetype_System_Xml_XmlDocument __localmessagevar0 = new __messagetype_System_Xml_XmlDocument("OutputMessage", __txc);
+            __messagetype_System_Xml_XmlDocument __localmessagevar0 = new __messagetype_System_Xml_XmlDocument("OutputMessage", pipelineScope);
             // The part is loaded from null first so that the message exists in a constructed state
             // before the pipeline writes the current output into it.
             __localmessagevar0.part.LoadFrom(null);
-            __txc.__outputMessages.GetCurrent(CreateMessageWrapperForUserCode(__localmessagevar0));
+            pipelineScope.__outputMessages.GetCurrent(CreateMessageWrapperForUserCode(__localmessagevar0));
             // The previous output message is released before the variable is reassigned, so that
             // only one output message at a time is kept alive by this scope.
-            if ((__txc.__OutputMessage != null))
+            if ((pipelineScope.__OutputMessage != null))
             {
-                __c.UnrefMessage(__txc.__OutputMessage);
+                __c.UnrefMessage(pipelineScope.__OutputMessage);
             }
-            __txc.__OutputMessage = __localmessagevar0;
+            pipelineScope.__OutputMessage = __localmessagevar0;
             // The new reference is taken before construction is marked complete. The message must
             // not be left unreferenced after the old one has been released.
-            __c.RefMessage(__txc.__OutputMessage);
-            __txc.__OutputMessage.ConstructionCompleteEvent(true);
+            __c.RefMessage(pipelineScope.__OutputMessage);
+            pipelineScope.__OutputMessage.ConstructionCompleteEvent(true);
             if ((PostProgressInc(__s, __c, 47) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1008,7 +1008,7 @@ namespace ESB.Extensions.Services
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
             Microsoft.XLANGs.RuntimeTypes.EventData __eventLocal1 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Construct);
-            __eventLocal1.Messages.Add(__txc.__OutputMessage);
+            __eventLocal1.Messages.Add(pipelineScope.__OutputMessage);
             Tracker.FireEvent(__eventLocations[41], __eventLocal1, _stateMgrs[3].TrackDataStream);
             if ((IsDebugged == true))
             {
@@ -1030,7 +1030,7 @@ namespace ESB.Extensions.Services
             // The second resolver runs only when the itinerary scope asked for it. Otherwise the
             // dictionary copied at entry stays in use, and the later Go and batch branches are
             // skipped by their own fromSecondResolver test.
-            if ((__tc.__fromSecondResolver == false))
+            if ((itineraryScope.__fromSecondResolver == false))
             {
                 if ((PostProgressInc(__s, __c, 55) == false))
                 {
@@ -1076,7 +1076,7 @@ namespace ESB.Extensions.Services
             // iteration read the new dictionary, and the copy taken at entry is lost.
             _block52:
             ;
-            __txc.__resolutionDictionary = ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(__txc.__OutputMessage), __tc.__resolver);
+            pipelineScope.__resolutionDictionary = ESB.Extensions.Resolution.ResolutionManager.Resolve(CreateMessageWrapperForUserCode(pipelineScope.__OutputMessage), itineraryScope.__resolver);
             if ((PostProgressInc(__s, __c, 54) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1086,7 +1086,7 @@ namespace ESB.Extensions.Services
             // reused for a later message.
             _block53:
             ;
-            __txc.__newItineraryString2 = __txc.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml");
+            pipelineScope.__newItineraryString2 = pipelineScope.__resolutionDictionary.GetString("Microsoft.Practices.ESB.Itinerary.AsXml");
             if ((PostProgressInc(__s, __c, 55) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1119,7 +1119,7 @@ namespace ESB.Extensions.Services
             // First, the itinerary from the second resolver, if one was resolved. Second, the
             // itinerary resolved earlier by the itinerary scope. Third, advancing the current
             // itinerary.
-            if (((__tc.__fromSecondResolver == false) || System.String.IsNullOrEmpty(__txc.__newItineraryString2)))
+            if (((itineraryScope.__fromSecondResolver == false) || System.String.IsNullOrEmpty(pipelineScope.__newItineraryString2)))
             {
                 if ((PostProgressInc(__s, __c, 63) == false))
                 {
@@ -1144,7 +1144,7 @@ namespace ESB.Extensions.Services
             }
             _block58:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -1161,9 +1161,9 @@ namespace ESB.Extensions.Services
             // InitializeItinerary receives the output message together with the new itinerary
             // string, so that the output message starts a fresh itinerary instead of continuing
             // the inbound one.
-            ExecService(__txc, typeof(InitializeItinerary), new System.Object[] {
-                        __txc.__OutputMessage,
-                        __txc.__newItineraryString2});
+            ExecService(pipelineScope, typeof(InitializeItinerary), new System.Object[] {
+                        pipelineScope.__OutputMessage,
+                        pipelineScope.__newItineraryString2});
             _block60:
             ;
             if ((PreProgressInc(__s, __c, 62) == false))
@@ -1171,7 +1171,7 @@ namespace ESB.Extensions.Services
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
             Microsoft.XLANGs.RuntimeTypes.EventData __eventLocal2 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Call);
-            __eventLocal2.Messages.Add(__txc.__OutputMessage);
+            __eventLocal2.Messages.Add(pipelineScope.__OutputMessage);
             Tracker.FireEvent(__eventLocations[48], __eventLocal2, _stateMgrs[3].TrackDataStream);
             if ((IsDebugged == true))
             {
@@ -1202,7 +1202,7 @@ namespace ESB.Extensions.Services
             // With no second-resolver itinerary, a non-empty itinerary string from the itinerary
             // scope restarts routing for the output message. An empty string leads to a plain
             // advance instead.
-            if ((System.String.IsNullOrEmpty(__tc.__newItineraryString1) == true))
+            if ((System.String.IsNullOrEmpty(itineraryScope.__newItineraryString1) == true))
             {
                 if ((PostProgressInc(__s, __c, 70) == false))
                 {
@@ -1227,7 +1227,7 @@ namespace ESB.Extensions.Services
             }
             _block65:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -1244,9 +1244,9 @@ namespace ESB.Extensions.Services
             // The itinerary-scope string is applied to every output message. With a pipeline that
             // splits one input into several messages, each of them is given the same new
             // itinerary.
-            ExecService(__txc, typeof(InitializeItinerary), new System.Object[] {
-                        __txc.__OutputMessage,
-                        __tc.__newItineraryString1});
+            ExecService(pipelineScope, typeof(InitializeItinerary), new System.Object[] {
+                        pipelineScope.__OutputMessage,
+                        itineraryScope.__newItineraryString1});
             _block67:
             ;
             if ((PreProgressInc(__s, __c, 69) == false))
@@ -1254,7 +1254,7 @@ namespace ESB.Extensions.Services
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
             Microsoft.XLANGs.RuntimeTypes.EventData __eventLocal3 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Call);
-            __eventLocal3.Messages.Add(__txc.__OutputMessage);
+            __eventLocal3.Messages.Add(pipelineScope.__OutputMessage);
             Tracker.FireEvent(__eventLocations[50], __eventLocal3, _stateMgrs[3].TrackDataStream);
             if ((IsDebugged == true))
             {
@@ -1280,7 +1280,7 @@ namespace ESB.Extensions.Services
             }
             _block70:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -1296,12 +1296,12 @@ namespace ESB.Extensions.Services
             }
             // This is the fallback when neither itinerary string is present: the output message
             // moves to the next step of the itinerary it already carries.
-            ExecService(__txc, typeof(AdvanceItinerary), new System.Object[] {
-                        __txc.__OutputMessage});
+            ExecService(pipelineScope, typeof(AdvanceItinerary), new System.Object[] {
+                        pipelineScope.__OutputMessage});
             _block72:
             ;
             Microsoft.XLANGs.RuntimeTypes.EventData __eventLocal4 = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Call);
-            __eventLocal4.Messages.Add(__txc.__OutputMessage);
+            __eventLocal4.Messages.Add(pipelineScope.__OutputMessage);
             Tracker.FireEvent(__eventLocations[52], __eventLocal4, _stateMgrs[3].TrackDataStream);
             if ((PostProgressInc(__s, __c, 74) == false))
             {
@@ -1345,7 +1345,7 @@ namespace ESB.Extensions.Services
             // The second publish of a trigger message happens per output message, and only when
             // the second resolver produced a dictionary with a "ESB.Extensions.Resolutions.Go"
             // entry.
-            if (((__tc.__fromSecondResolver == false) || (__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go") == null)))
+            if (((itineraryScope.__fromSecondResolver == false) || (pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go") == null)))
             {
                 if ((PostProgressInc(__s, __c, 85) == false))
                 {
@@ -1370,7 +1370,7 @@ namespace ESB.Extensions.Services
             }
             _block78:
             ;
-            __txc.__go = ((ESB.Extensions.Resolutions.Go)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
+            pipelineScope.__go = ((ESB.Extensions.Resolutions.Go)(pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.Go")));
             if ((PostProgressInc(__s, __c, 80) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1399,7 +1399,7 @@ namespace ESB.Extensions.Services
             }
             _block81:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -1413,8 +1413,8 @@ namespace ESB.Extensions.Services
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
-            ExecService(__txc, typeof(PublishGoMsg), new System.Object[] {
-                        __txc.__go});
+            ExecService(pipelineScope, typeof(PublishGoMsg), new System.Object[] {
+                        pipelineScope.__go});
             _block83:
             ;
             Tracker.FireEvent(__eventLocations[58], __eventData[8], _stateMgrs[3].TrackDataStream);
@@ -1449,7 +1449,7 @@ namespace ESB.Extensions.Services
             // Batch registration per output message has the same condition. It needs
             // fromSecondResolver and a "ESB.Extensions.Resolutions.sp_MergeBatchSequence" entry in
             // the latest dictionary.
-            if (((__tc.__fromSecondResolver == false) || (__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence") == null)))
+            if (((itineraryScope.__fromSecondResolver == false) || (pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence") == null)))
             {
                 if ((PostProgressInc(__s, __c, 95) == false))
                 {
@@ -1474,7 +1474,7 @@ namespace ESB.Extensions.Services
             }
             _block88:
             ;
-            __txc.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(__txc.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
+            pipelineScope.__mergeBatchSequenceRequest = ((ESB.Extensions.Resolutions.sp_MergeBatchSequence)(pipelineScope.__resolutionDictionary.GetValue("ESB.Extensions.Resolutions.sp_MergeBatchSequence")));
             if ((PostProgressInc(__s, __c, 90) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
@@ -1503,7 +1503,7 @@ namespace ESB.Extensions.Services
             }
             _block91:
             ;
-            if ((__txc.PrepareToPendingCommit(__s) == false))
+            if ((pipelineScope.PrepareToPendingCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
@@ -1517,8 +1517,8 @@ namespace ESB.Extensions.Services
             {
                 return Microsoft.XLANGs.Core.StopConditions.Bypass;
             }
-            ExecService(__txc, typeof(RegisterBatch), new System.Object[] {
-                        __txc.__mergeBatchSequenceRequest});
+            ExecService(pipelineScope, typeof(RegisterBatch), new System.Object[] {
+                        pipelineScope.__mergeBatchSequenceRequest});
             _block93:
             ;
             Tracker.FireEvent(__eventLocations[64], __eventData[8], _stateMgrs[3].TrackDataStream);
@@ -1565,21 +1565,21 @@ namespace ESB.Extensions.Services
             }
             // Variables local to the scope are cleared on exit so that they are not persisted with
             // the instance after the scope ends.
-            if ((__txc != null))
+            if ((pipelineScope != null))
             {
-                __txc.__mergeBatchSequenceRequest = null;
+                pipelineScope.__mergeBatchSequenceRequest = null;
             }
-            if ((__txc != null))
+            if ((pipelineScope != null))
             {
-                __txc.__newItineraryString2 = null;
+                pipelineScope.__newItineraryString2 = null;
             }
-            if ((__txc != null))
+            if ((pipelineScope != null))
             {
-                __txc.__go = null;
+                pipelineScope.__go = null;
             }
-            if ((__txc != null))
+            if ((pipelineScope != null))
             {
-                __txc.__outputMessages = null;
+                pipelineScope.__outputMessages = null;
             }
             Tracker.FireEvent(__eventLocations[66], __eventData[13], _stateMgrs[3].TrackDataStream);
             if ((IsDebugged == true))
@@ -1590,7 +1590,7 @@ namespace ESB.Extensions.Services
             ;
             // The scope's final persistence point. If it cannot be taken, the instance dehydrates
             // and the commit is retried on resume.
-            if ((__txc.CleanupAndPrepareToCommit(__s) == false))
+            if ((pipelineScope.CleanupAndPrepareToCommit(__s) == false))
             {
                 return Microsoft.XLANGs.Core.StopConditions.Dehydrate;
             }
