@@ -43,8 +43,7 @@ namespace ESB.Extensions.Services
         // original are separate objects.
         public override Microsoft.XLANGs.Core.PortBase Clone()
         {
-            ESB.Extensions.Services.GetAllCompletedBatchesPortType p = new ESB.Extensions.Services.GetAllCompletedBatchesPortType(this);
-            return p;
+            return new ESB.Extensions.Services.GetAllCompletedBatchesPortType(this);
         }
         
         // Builds a new table on each read; changes to the returned table never affect the port

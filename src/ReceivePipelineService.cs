@@ -503,8 +503,7 @@ namespace ESB.Extensions.Services
     {
       get
       {
-        Type[] temp = new Type[0];
-        return temp;
+        return new Type[0];
       }
     }
     
@@ -512,8 +511,7 @@ namespace ESB.Extensions.Services
     {
       get
       {
-        Type[] temp = new Type[0];
-        return temp;
+        return new Type[0];
       }
     }
     
@@ -524,12 +522,11 @@ namespace ESB.Extensions.Services
     {
       get
       {
-        Type[] temp = new Type[4] {
+        return new Type[4] {
             typeof(AdvanceItinerary),
             typeof(InitializeItinerary),
             typeof(PublishGoMsg),
             typeof(RegisterBatch)};
-        return temp;
       }
     }
     
@@ -539,14 +536,13 @@ namespace ESB.Extensions.Services
       {
         // One activating subscription: port 0 with predicate group _predicates0; the entries are
         // read positionally by the runtime.
-        object[] temp = new object[1];
-        temp[0] = new object[] {
+        return new object[] {
+          new object[] {
             ReceivePipelineService._portInfo[0],
             0,
             ReceivePipelineService._predicates0,
             -1,
-            true};
-        return temp;
+            true}};
       }
     }
     

@@ -42,8 +42,7 @@ namespace ESB.Extensions.Services
         // original are separate objects.
         public override Microsoft.XLANGs.Core.PortBase Clone()
         {
-            ESB.Extensions.Services.SqlNotificationPortType p = new ESB.Extensions.Services.SqlNotificationPortType(this);
-            return p;
+            return new ESB.Extensions.Services.SqlNotificationPortType(this);
         }
         
         // Builds a new table on each read; changes to the returned table never affect the port
