@@ -18,9 +18,9 @@ namespace ESB.Extensions.Services {
       Microsoft.XLANGs.Core.Envelope __InitEnvelope_0 = null;
       Microsoft.XLANGs.Core.Segment __Segment = this._segments[1];
       Microsoft.XLANGs.Core.Context __Context = ((Microsoft.XLANGs.Core.Context)(this._stateMgrs[1]));
-      __ReceivePipelineService_root_0 __State = ((__ReceivePipelineService_root_0)(this._stateMgrs[0]));
-      __ReceivePipelineService_1 __StateMgr = ((__ReceivePipelineService_1)(this._stateMgrs[1]));
-      __TxItinerary_2 localTransactionContext = ((__TxItinerary_2)(this._stateMgrs[2]));
+      __ReceivePipelineService_root_0 root = ((__ReceivePipelineService_root_0)(this._stateMgrs[0]));
+      __ReceivePipelineService_1 serviceScope = ((__ReceivePipelineService_1)(this._stateMgrs[1]));
+      __TxItinerary_2 itineraryScope = ((__TxItinerary_2)(this._stateMgrs[2]));
       Microsoft.XLANGs.RuntimeTypes.EventData __EventData;
       
       // Progress is stored in the segment, so a resumed call re-enters the switch at the step
@@ -32,14 +32,14 @@ namespace ESB.Extensions.Services {
           // Every routing and lookup field starts out cleared, so no value from an earlier run can
           // be seen by later steps before they are assigned again.
           case 0: // regular start
-            __StateMgr.__hasNextStep = false;
-            __StateMgr.__itinerary = null;
-            __StateMgr.__itineraryStep = null;
-            __StateMgr.__resolvers = null;
-            __StateMgr.__resolver = null;
-            __StateMgr.__resolutionDictionary = null;
-            __StateMgr.__resolution = null;
-            __StateMgr.__fromSecondResolver = false;
+            serviceScope.__hasNextStep = false;
+            serviceScope.__itinerary = null;
+            serviceScope.__itineraryStep = null;
+            serviceScope.__resolvers = null;
+            serviceScope.__resolver = null;
+            serviceScope.__resolutionDictionary = null;
+            serviceScope.__resolution = null;
+            serviceScope.__fromSecondResolver = false;
             __Context.PrologueCompleted = true;
             // PostProgressInc is called after a step's work, so a Paused return resumes at the
             // next step and the work already done is not repeated.
@@ -66,18 +66,18 @@ namespace ESB.Extensions.Services {
           case 3: // RECEIVE
             // Blocked means no matching message has arrived yet, and the step is retried at case 3
             // when the runtime calls again.
-            if (!DocumentProcessing.GetMessageId(__State.__subWrapper0.getSubscription(this), __Segment, __Context, out __InitEnvelope_0)) {
+            if (!DocumentProcessing.GetMessageId(root.__subWrapper0.getSubscription(this), __Segment, __Context, out __InitEnvelope_0)) {
               return Microsoft.XLANGs.Core.StopConditions.Blocked;
             }
             // Any message held from an earlier attempt is unreferenced before it is replaced,
             // which keeps the context's reference count balanced when this step runs more than
             // once.
-            if (__StateMgr.__InboundMessage != null) {
-              __Context.UnrefMessage(__StateMgr.__InboundMessage);
+            if (serviceScope.__InboundMessage != null) {
+              __Context.UnrefMessage(serviceScope.__InboundMessage);
             }
-            __StateMgr.__InboundMessage = new __messagetype_System_Xml_XmlDocument("InboundMessage", __StateMgr);
-            __Context.RefMessage(__StateMgr.__InboundMessage);
-            DocumentProcessing.ReceiveMessage(0, __InitEnvelope_0, __StateMgr.__InboundMessage, null, ((Microsoft.XLANGs.Core.Context)(this._stateMgrs[1])), __Segment);
+            serviceScope.__InboundMessage = new __messagetype_System_Xml_XmlDocument("InboundMessage", serviceScope);
+            __Context.RefMessage(serviceScope.__InboundMessage);
+            DocumentProcessing.ReceiveMessage(0, __InitEnvelope_0, serviceScope.__InboundMessage, null, ((Microsoft.XLANGs.Core.Context)(this._stateMgrs[1])), __Segment);
             // Only one message is received on this port, so it is closed and nulled right after
             // the receive, and the null check stops a second close.
             if (DocumentProcessing != null) {
@@ -95,7 +95,7 @@ namespace ESB.Extensions.Services {
             // The end-of-receive event carries the inbound message and the port name, so tracking
             // can tie the message to this port.
             __EventData = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Receive);
-            __EventData.Messages.Add(__StateMgr.__InboundMessage);
+            __EventData.Messages.Add(serviceScope.__InboundMessage);
             __EventData.PortName = "DocumentProcessing";
             this.Tracker.FireEvent(__eventLocations[2], __EventData, _stateMgrs[1].TrackDataStream);
             if (base.IsDebugged) return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
@@ -105,49 +105,49 @@ namespace ESB.Extensions.Services {
           case 5: // ASSIGNMENT
             // Each assignment is its own checkpointed step, so a pause between them resumes with
             // the earlier fields already set.
-            __StateMgr.__hasNextStep = true;
+            serviceScope.__hasNextStep = true;
             if (!this.PostProgressInc(__Segment, __Context, 6)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 6;
             break;
           
           case 6: // ASSIGNMENT
-            __StateMgr.__itinerary = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryWrapper();
+            serviceScope.__itinerary = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryWrapper();
             if (!this.PostProgressInc(__Segment, __Context, 7)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 7;
             break;
           
           case 7: // ASSIGNMENT
-            __StateMgr.__itineraryStep = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryStepWrapper();
+            serviceScope.__itineraryStep = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryStepWrapper();
             if (!this.PostProgressInc(__Segment, __Context, 8)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 8;
             break;
           
           case 8: // ASSIGNMENT
-            __StateMgr.__resolvers = new Microsoft.Practices.ESB.Itinerary.ResolverCollection();
+            serviceScope.__resolvers = new Microsoft.Practices.ESB.Itinerary.ResolverCollection();
             if (!this.PostProgressInc(__Segment, __Context, 9)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 9;
             break;
           
           case 9: // ASSIGNMENT
-            __StateMgr.__resolver = "";
+            serviceScope.__resolver = "";
             if (!this.PostProgressInc(__Segment, __Context, 10)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 10;
             break;
           
           case 10: // ASSIGNMENT
-            __StateMgr.__resolutionDictionary = new ESB.Extensions.Resolution.ResolutionDictionary();
+            serviceScope.__resolutionDictionary = new ESB.Extensions.Resolution.ResolutionDictionary();
             if (!this.PostProgressInc(__Segment, __Context, 11)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 11;
             break;
           
           case 11: // ASSIGNMENT
-            __StateMgr.__resolution = new ESB.Extensions.Resolutions.ReceivePipelineServiceResolution();
+            serviceScope.__resolution = new ESB.Extensions.Resolutions.ReceivePipelineServiceResolution();
             if (!this.PostProgressInc(__Segment, __Context, 12)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 12;
             break;
           
           case 12: // ASSIGNMENT
-            __StateMgr.__fromSecondResolver = false;
+            serviceScope.__fromSecondResolver = false;
             if (!this.PostProgressInc(__Segment, __Context, 13)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 13;
             break;
@@ -160,10 +160,10 @@ namespace ESB.Extensions.Services {
             break;
           
           case 14: // START
-            localTransactionContext = new __TxItinerary_2(this);
+            itineraryScope = new __TxItinerary_2(this);
             // Slot 2 is replaced with the new transaction context, so a resumed call reads it back
-            // into localTransactionContext.
-            this._stateMgrs[2] = localTransactionContext;
+            // into itineraryScope.
+            this._stateMgrs[2] = itineraryScope;
             if (!this.PostProgressInc(__Segment, __Context, 15)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             __Progress = 15;
             break;
@@ -171,7 +171,7 @@ namespace ESB.Extensions.Services {
           case 15: // CALLRULE
             // The transactional work runs in its own context. This segment returns Blocked and
             // only continues at case 16 once that context is done.
-            __Context.StartContext(__Segment, localTransactionContext);
+            __Context.StartContext(__Segment, itineraryScope);
             if (!this.PostProgressInc(__Segment, __Context, 16)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             return Microsoft.XLANGs.Core.StopConditions.Blocked;
           
@@ -179,9 +179,9 @@ namespace ESB.Extensions.Services {
             if (!this.PreProgressInc(__Segment, __Context, 17)) return Microsoft.XLANGs.Core.StopConditions.Paused;
             // The inbound message is released here, after the transaction ends, because the
             // transaction may still use it until then.
-            if (__StateMgr != null && __StateMgr.__InboundMessage != null) {
-              __Context.UnrefMessage(__StateMgr.__InboundMessage);
-              __StateMgr.__InboundMessage = null;
+            if (serviceScope != null && serviceScope.__InboundMessage != null) {
+              __Context.UnrefMessage(serviceScope.__InboundMessage);
+              serviceScope.__InboundMessage = null;
             }
             if (FaultProcessing != null) {
               FaultProcessing.Close(__Context, __Segment);
@@ -190,32 +190,32 @@ namespace ESB.Extensions.Services {
             this.Tracker.FireEvent(__eventLocations[77], __eventData[14], _stateMgrs[1].TrackDataStream);
             // The transaction's Finally runs before its fields are cleared, so it still sees its
             // resolution and itinerary state.
-            localTransactionContext.Finally();
+            itineraryScope.Finally();
             // Fields are cleared on both the transaction context and the segment's state manager,
             // and any fault message is unreferenced, so no message or lookup object stays
             // reachable after this step.
-            if (localTransactionContext != null) {
-              localTransactionContext.__resolution = null;
-              localTransactionContext.__resolutionDictionary = null;
-              localTransactionContext.__resolver = null;
-              localTransactionContext.__resolvers = null;
-              localTransactionContext.__itineraryStep = null;
-              localTransactionContext.__itinerary = null;
-              if (localTransactionContext.__FaultMessage != null) {
-                localTransactionContext.UnrefMessage(localTransactionContext.__FaultMessage);
-                localTransactionContext.__FaultMessage = null;
+            if (itineraryScope != null) {
+              itineraryScope.__resolution = null;
+              itineraryScope.__resolutionDictionary = null;
+              itineraryScope.__resolver = null;
+              itineraryScope.__resolvers = null;
+              itineraryScope.__itineraryStep = null;
+              itineraryScope.__itinerary = null;
+              if (itineraryScope.__FaultMessage != null) {
+                itineraryScope.UnrefMessage(itineraryScope.__FaultMessage);
+                itineraryScope.__FaultMessage = null;
               }
             }
-            if (__StateMgr != null) {
-              __StateMgr.__resolution = null;
-              __StateMgr.__resolutionDictionary = null;
-              __StateMgr.__resolver = null;
-              __StateMgr.__resolvers = null;
-              __StateMgr.__itineraryStep = null;
-              __StateMgr.__itinerary = null;
-              if (__StateMgr.__FaultMessage != null) {
-                __Context.UnrefMessage(__StateMgr.__FaultMessage);
-                __StateMgr.__FaultMessage = null;
+            if (serviceScope != null) {
+              serviceScope.__resolution = null;
+              serviceScope.__resolutionDictionary = null;
+              serviceScope.__resolver = null;
+              serviceScope.__resolvers = null;
+              serviceScope.__itineraryStep = null;
+              serviceScope.__itinerary = null;
+              if (serviceScope.__FaultMessage != null) {
+                __Context.UnrefMessage(serviceScope.__FaultMessage);
+                serviceScope.__FaultMessage = null;
               }
             }
             if (base.IsDebugged) return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;

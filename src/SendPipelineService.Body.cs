@@ -22,7 +22,7 @@ namespace ESB.Extensions.Services {
         public Microsoft.XLANGs.Core.StopConditions segment0(Microsoft.XLANGs.Core.StopConditions stopOn) {
             Microsoft.XLANGs.Core.Segment segment = _segments[0];
             Microsoft.XLANGs.Core.Context context = ((Microsoft.XLANGs.Core.Context)(_stateMgrs[0]));
-            __SendPipelineService_1 serviceContext = ((__SendPipelineService_1)(_stateMgrs[1]));
+            __SendPipelineService_1 serviceScope = ((__SendPipelineService_1)(_stateMgrs[1]));
             __SendPipelineService_root_0 root = ((__SendPipelineService_root_0)(_stateMgrs[0]));
             // The loop runs one case per pass and only leaves through a return. A break just moves
             // on to the next value of progress.
@@ -57,8 +57,8 @@ namespace ESB.Extensions.Services {
                         // The service context is stored in slot 1 of _stateMgrs, which is where
                         // segment1 reads it back. Slot 0 is the root, and slot 2 is the
                         // transactional scope.
-                        serviceContext = new __SendPipelineService_1(this);
-                        _stateMgrs[1] = serviceContext;
+                        serviceScope = new __SendPipelineService_1(this);
+                        _stateMgrs[1] = serviceScope;
                         if ((this.PostProgressInc(segment, context, 2) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -68,7 +68,7 @@ namespace ESB.Extensions.Services {
                         // Starts the child context that segment1 runs. Progress is set to 3 before
                         // the service returns Blocked, so it resumes only once segment1 reports
                         // PredecessorDone.
-                        root.StartContext(segment, serviceContext);
+                        root.StartContext(segment, serviceScope);
                         if ((this.PostProgressInc(segment, context, 3) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -87,7 +87,7 @@ namespace ESB.Extensions.Services {
                     case 4:
                         // Order matters here. The context's Finally runs first, then the service
                         // is marked done, and the root commits last.
-                        serviceContext.Finally();
+                        serviceScope.Finally();
                         base.ServiceDone(segment, context);
                         root.OnCommit();
                         return Microsoft.XLANGs.Core.StopConditions.Completed;
@@ -111,8 +111,8 @@ namespace ESB.Extensions.Services {
             Microsoft.XLANGs.Core.Context context = ((Microsoft.XLANGs.Core.Context)(_stateMgrs[1]));
             // This is null on a first run, since slot 2 is only filled in step 12. On a resume it
             // is read back from state.
-            __TxItinerary_2 txScope = ((__TxItinerary_2)(_stateMgrs[2]));
-            __SendPipelineService_1 service = ((__SendPipelineService_1)(_stateMgrs[1]));
+            __TxItinerary_2 itineraryScope = ((__TxItinerary_2)(_stateMgrs[2]));
+            __SendPipelineService_1 serviceScope = ((__SendPipelineService_1)(_stateMgrs[1]));
             __SendPipelineService_root_0 root = ((__SendPipelineService_root_0)(_stateMgrs[0]));
             int progress = segment.Progress;
             for (;;) {
@@ -121,12 +121,12 @@ namespace ESB.Extensions.Services {
                         // Every variable is reset to its default before the prologue is marked
                         // complete. The cleanup in step 14 can then null them without caring
                         // whether they were ever assigned.
-                        service.__resolvers = default(ResolverCollection);
-                        service.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
-                        service.__resolver = default(string);
-                        service.__itineraryStep = default(SerializableItineraryStepWrapper);
-                        service.__itinerary = default(SerializableItineraryWrapper);
-                        service.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
+                        serviceScope.__resolvers = default(ResolverCollection);
+                        serviceScope.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
+                        serviceScope.__resolver = default(string);
+                        serviceScope.__itineraryStep = default(SerializableItineraryStepWrapper);
+                        serviceScope.__itinerary = default(SerializableItineraryWrapper);
+                        serviceScope.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
                         context.PrologueCompleted = true;
                         if ((this.PostProgressInc(segment, context, 1) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
@@ -152,7 +152,7 @@ namespace ESB.Extensions.Services {
                         }
                         // The convoy correlation has to exist before the receive in step 3,
                         // because that receive passes it as the correlation set to initialize.
-                        service.__ConvoyCS = new Microsoft.XLANGs.Core.Correlation(this, 1, 0);
+                        serviceScope.__ConvoyCS = new Microsoft.XLANGs.Core.Correlation(this, 1, 0);
                         this.Tracker.FireEvent(__eventLocations[1], __eventData[1], _stateMgrs[1].TrackDataStream);
                         if ((this.IsDebugged == true)) {
                             return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
@@ -162,22 +162,22 @@ namespace ESB.Extensions.Services {
                     case 3:
                         // The service blocks here until a message matches the first activation
                         // subscription. On resume, progress is still 3, so the wait starts again.
-                        if ((DocumentProcessing.GetMessageId(root.__subWrapper0.getSubscription(this), segment, service, out envelope) == false)) {
+                        if ((DocumentProcessing.GetMessageId(root.__subWrapper0.getSubscription(this), segment, serviceScope, out envelope) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Blocked;
                         }
                         // A resumed or repeated receive can find an earlier message still held.
                         // Its reference is released before it is replaced, so the reference count
                         // stays balanced.
-                        if((null != service.__InboundMessage))
+                        if((null != serviceScope.__InboundMessage))
                         {
-                            service.UnrefMessage(service.__InboundMessage);
+                            serviceScope.UnrefMessage(serviceScope.__InboundMessage);
                         }
-                        service.__InboundMessage = new __messagetype_System_Xml_XmlDocument("InboundMessage", service);
+                        serviceScope.__InboundMessage = new __messagetype_System_Xml_XmlDocument("InboundMessage", serviceScope);
                         // This reference is the one released in step 14, or by the check above on
                         // a repeat.
-                        service.RefMessage(service.__InboundMessage);
-                        DocumentProcessing.ReceiveMessage(0, envelope, service.__InboundMessage, new Microsoft.XLANGs.Core.Correlation[] {
-                                    service.__ConvoyCS}, context, segment);
+                        serviceScope.RefMessage(serviceScope.__InboundMessage);
+                        DocumentProcessing.ReceiveMessage(0, envelope, serviceScope.__InboundMessage, new Microsoft.XLANGs.Core.Correlation[] {
+                                    serviceScope.__ConvoyCS}, context, segment);
                         if ((this.PostProgressInc(segment, context, 4) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -190,7 +190,7 @@ namespace ESB.Extensions.Services {
                         // Reports the end of the receive, with the inbound message attached,
                         // against the DocumentProcessing port.
                         EventData receiveEvent = new EventData(Operation.End | Operation.Receive);
-                        receiveEvent.Messages.Add(service.__InboundMessage);
+                        receiveEvent.Messages.Add(serviceScope.__InboundMessage);
                         receiveEvent.PortName = "DocumentProcessing";
                         this.Tracker.FireEvent(__eventLocations[2], receiveEvent, _stateMgrs[1].TrackDataStream);
                         if ((this.IsDebugged == true)) {
@@ -201,35 +201,35 @@ namespace ESB.Extensions.Services {
                     case 5:
                         // Steps 5 to 10 each build one piece of resolution state, in its own step.
                         // A pause between them resumes after the last piece that was built.
-                        service.__resolvers = new Microsoft.Practices.ESB.Itinerary.ResolverCollection();
+                        serviceScope.__resolvers = new Microsoft.Practices.ESB.Itinerary.ResolverCollection();
                         if ((this.PostProgressInc(segment, context, 6) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
                         progress = 6;
                         break;
                     case 6:
-                        service.__resolutionDictionary = new ESB.Extensions.Resolution.ResolutionDictionary();
+                        serviceScope.__resolutionDictionary = new ESB.Extensions.Resolution.ResolutionDictionary();
                         if ((this.PostProgressInc(segment, context, 7) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
                         progress = 7;
                         break;
                     case 7:
-                        service.__resolver = "";
+                        serviceScope.__resolver = "";
                         if ((this.PostProgressInc(segment, context, 8) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
                         progress = 8;
                         break;
                     case 8:
-                        service.__itineraryStep = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryStepWrapper();
+                        serviceScope.__itineraryStep = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryStepWrapper();
                         if ((this.PostProgressInc(segment, context, 9) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
                         progress = 9;
                         break;
                     case 9:
-                        service.__itinerary = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryWrapper();
+                        serviceScope.__itinerary = new Microsoft.Practices.ESB.Itinerary.SerializableItineraryWrapper();
                         if ((this.PostProgressInc(segment, context, 10) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -238,7 +238,7 @@ namespace ESB.Extensions.Services {
                     case 10:
                         // The pipeline input collection starts empty here. Nothing in these steps
                         // adds a message to it.
-                        service.__inputMessages = new Microsoft.XLANGs.Pipeline.SendPipelineInputMessages();
+                        serviceScope.__inputMessages = new Microsoft.XLANGs.Pipeline.SendPipelineInputMessages();
                         if ((this.PostProgressInc(segment, context, 11) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -257,8 +257,8 @@ namespace ESB.Extensions.Services {
                     case 12:
                         // The transactional scope goes into slot 2 before it is started, so
                         // segment1 can find it there when it resumes at step 14.
-                        txScope = new __TxItinerary_2(this);
-                        _stateMgrs[2] = txScope;
+                        itineraryScope = new __TxItinerary_2(this);
+                        _stateMgrs[2] = itineraryScope;
                         if ((this.PostProgressInc(segment, context, 13) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -267,7 +267,7 @@ namespace ESB.Extensions.Services {
                     case 13:
                         // Starts the scope and blocks. Execution comes back at step 14 only after
                         // the scope's own work has finished.
-                        service.StartContext(segment, txScope);
+                        serviceScope.StartContext(segment, itineraryScope);
                         if ((this.PostProgressInc(segment, context, 14) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Paused;
                         }
@@ -281,112 +281,112 @@ namespace ESB.Extensions.Services {
                         }
                         // The null checks let this cleanup run even when an earlier step left a
                         // field unset.
-                        if(((null != service) 
-                                    && (null != service.__ConvoyCS)))
+                        if(((null != serviceScope) 
+                                    && (null != serviceScope.__ConvoyCS)))
                         {
-                            service.__ConvoyCS = default(Microsoft.XLANGs.Core.Correlation);
+                            serviceScope.__ConvoyCS = default(Microsoft.XLANGs.Core.Correlation);
                         }
-                        if(((null != service) 
-                                    && (null != service.__InboundMessage)))
+                        if(((null != serviceScope) 
+                                    && (null != serviceScope.__InboundMessage)))
                         {
-                            service.UnrefMessage(service.__InboundMessage);
-                            service.__InboundMessage = default(__messagetype_System_Xml_XmlDocument);
+                            serviceScope.UnrefMessage(serviceScope.__InboundMessage);
+                            serviceScope.__InboundMessage = default(__messagetype_System_Xml_XmlDocument);
                         }
                         // Ports are closed and then set to null, so that no later step can close
                         // the same port twice.
                         if((null != FaultProcessing))
                         {
-                            FaultProcessing.Close(service, segment);
+                            FaultProcessing.Close(serviceScope, segment);
                             FaultProcessing = default(FaultProcessingType);
                         }
                         if((null != PublishingDirect))
                         {
-                            PublishingDirect.Close(service, segment);
+                            PublishingDirect.Close(serviceScope, segment);
                             PublishingDirect = default(XmlDocumentPortType);
                         }
                         if((null != DocumentProcessing))
                         {
-                            DocumentProcessing.Close(service, segment);
+                            DocumentProcessing.Close(serviceScope, segment);
                             DocumentProcessing = default(XmlDocumentPortType);
                         }
                         this.Tracker.FireEvent(__eventLocations[75], __eventData[20], _stateMgrs[1].TrackDataStream);
                         // The scope's Finally runs before its variables are cleared.
-                        txScope.Finally();
-                        if((null != txScope))
+                        itineraryScope.Finally();
+                        if((null != itineraryScope))
                         {
-                            txScope.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
+                            itineraryScope.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
                         }
-                        if((null != txScope))
+                        if((null != itineraryScope))
                         {
-                            txScope.__itinerary = default(SerializableItineraryWrapper);
+                            itineraryScope.__itinerary = default(SerializableItineraryWrapper);
                         }
-                        if((null != txScope))
+                        if((null != itineraryScope))
                         {
-                            txScope.__itineraryStep = default(SerializableItineraryStepWrapper);
+                            itineraryScope.__itineraryStep = default(SerializableItineraryStepWrapper);
                         }
-                        if((null != txScope))
+                        if((null != itineraryScope))
                         {
-                            txScope.__resolver = default(string);
+                            itineraryScope.__resolver = default(string);
                         }
-                        if((null != txScope))
+                        if((null != itineraryScope))
                         {
-                            txScope.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
+                            itineraryScope.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
                         }
-                        if((null != txScope))
+                        if((null != itineraryScope))
                         {
-                            txScope.__resolvers = default(ResolverCollection);
+                            itineraryScope.__resolvers = default(ResolverCollection);
                         }
                         // Messages are unreferenced before their fields are cleared. Clearing the
                         // field alone would leave the reference count held.
-                        if(((null != txScope) 
-                                    && (null != txScope.__OutboundMessage)))
+                        if(((null != itineraryScope) 
+                                    && (null != itineraryScope.__OutboundMessage)))
                         {
-                            txScope.UnrefMessage(txScope.__OutboundMessage);
-                            txScope.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
+                            itineraryScope.UnrefMessage(itineraryScope.__OutboundMessage);
+                            itineraryScope.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
                         }
-                        if(((null != txScope) 
-                                    && (null != txScope.__FaultMessage)))
+                        if(((null != itineraryScope) 
+                                    && (null != itineraryScope.__FaultMessage)))
                         {
-                            txScope.UnrefMessage(txScope.__FaultMessage);
-                            txScope.__FaultMessage = default(FaultMsgType);
+                            itineraryScope.UnrefMessage(itineraryScope.__FaultMessage);
+                            itineraryScope.__FaultMessage = default(FaultMsgType);
                         }
                         // The service clears its own copies of the same variables that the scope
                         // cleared above, because each context holds its own fields.
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
+                            serviceScope.__inputMessages = default(Microsoft.XLANGs.Pipeline.SendPipelineInputMessages);
                         }
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__itinerary = default(SerializableItineraryWrapper);
+                            serviceScope.__itinerary = default(SerializableItineraryWrapper);
                         }
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__itineraryStep = default(SerializableItineraryStepWrapper);
+                            serviceScope.__itineraryStep = default(SerializableItineraryStepWrapper);
                         }
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__resolver = default(string);
+                            serviceScope.__resolver = default(string);
                         }
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
+                            serviceScope.__resolutionDictionary = default(ESB.Extensions.Resolution.ResolutionDictionary);
                         }
-                        if((null != service))
+                        if((null != serviceScope))
                         {
-                            service.__resolvers = default(ResolverCollection);
+                            serviceScope.__resolvers = default(ResolverCollection);
                         }
-                        if(((null != service) 
-                                    && (null != service.__OutboundMessage)))
+                        if(((null != serviceScope) 
+                                    && (null != serviceScope.__OutboundMessage)))
                         {
-                            service.UnrefMessage(service.__OutboundMessage);
-                            service.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
+                            serviceScope.UnrefMessage(serviceScope.__OutboundMessage);
+                            serviceScope.__OutboundMessage = default(__messagetype_System_Xml_XmlDocument);
                         }
-                        if(((null != service) 
-                                    && (null != service.__FaultMessage)))
+                        if(((null != serviceScope) 
+                                    && (null != serviceScope.__FaultMessage)))
                         {
-                            service.UnrefMessage(service.__FaultMessage);
-                            service.__FaultMessage = default(FaultMsgType);
+                            serviceScope.UnrefMessage(serviceScope.__FaultMessage);
+                            serviceScope.__FaultMessage = default(FaultMsgType);
                         }
                         if ((this.IsDebugged == true)) {
                             return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
@@ -406,7 +406,7 @@ namespace ESB.Extensions.Services {
                     case 16:
                         // If cleanup cannot finish yet, the service stays blocked at step 16 and
                         // retries on the next run.
-                        if ((service.CleanupAndPrepareToCommit(segment) == false)) {
+                        if ((serviceScope.CleanupAndPrepareToCommit(segment) == false)) {
                             return Microsoft.XLANGs.Core.StopConditions.Blocked;
                         }
                         if ((this.PostProgressInc(segment, context, 17) == false)) {
@@ -420,7 +420,7 @@ namespace ESB.Extensions.Services {
                         }
                         // The commit happens only after cleanup has succeeded, and progress moves
                         // to 18 in memory straight after.
-                        service.OnCommit();
+                        serviceScope.OnCommit();
                         progress = 18;
                         break;
                     case 18:

@@ -384,9 +384,9 @@ namespace ESB.Extensions.Services {
         public Microsoft.XLANGs.Core.StopConditions segment5(Microsoft.XLANGs.Core.StopConditions stopOn) {
             Microsoft.XLANGs.Core.Segment segment = _segments [5];
             Microsoft.XLANGs.Core.Context context = ((Microsoft.XLANGs.Core.Context)(_stateMgrs [2]));
-            __TxItinerary_2 TxItinerary = ((__TxItinerary_2)(_stateMgrs [2]));
-            __SendPipelineService_1 serviceContext = ((__SendPipelineService_1)(_stateMgrs [1]));
-            __SendPipelineService_root_0 rootContext = ((__SendPipelineService_root_0)(_stateMgrs [0]));
+            __TxItinerary_2 itineraryScope = ((__TxItinerary_2)(_stateMgrs [2]));
+            __SendPipelineService_1 serviceScope = ((__SendPipelineService_1)(_stateMgrs [1]));
+            __SendPipelineService_root_0 root = ((__SendPipelineService_root_0)(_stateMgrs [0]));
             int progress = segment.Progress;
             // Progress is the resume point saved for this handler; values outside 0..12 mean the
             // handler has nothing left to run, so it reports completion without redoing any step.
@@ -425,10 +425,10 @@ namespace ESB.Extensions.Services {
             // attaches the service-level InboundMessage so central exception handling receives the
             // original document with the fault.
             if (progress <= 3) {
-                FaultMsgType faultMessage = new FaultMsgType("FaultMessage", TxItinerary);
+                FaultMsgType faultMessage = new FaultMsgType("FaultMessage", itineraryScope);
                 // The fault body comes from ExceptionMgmt.CreateFaultMessage and is unwrapped into
                 // a message owned by the TxItinerary context, so it persists with that scope.
-                faultMessage = ((FaultMsgType)(UnwrapMessageFromUserCode(Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.CreateFaultMessage(), TxItinerary, faultMessage)));
+                faultMessage = ((FaultMsgType)(UnwrapMessageFromUserCode(Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.CreateFaultMessage(), itineraryScope, faultMessage)));
                 System.Diagnostics.Trace.WriteLine(">>> Fault msg has been created");
                 faultMessage.Body.SetDistinguishedField("FaultCode", "2111");
                 faultMessage.Body.SetDistinguishedField("FaultDescription", "Exception while attempting to work with Itinerary Step");
@@ -436,17 +436,17 @@ namespace ESB.Extensions.Services {
                 faultMessage.Body.SetDistinguishedField("FaultSeverity", Microsoft.Practices.ESB.ExceptionHandling.FaultSeverity.Critical);
                 // AddMessage must run before the fault is published to TxItinerary.__FaultMessage;
                 // only messages attached before the send travel with it.
-                Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.AddMessage(CreateMessageWrapperForUserCode(faultMessage), CreateMessageWrapperForUserCode(serviceContext.__InboundMessage));
+                Microsoft.Practices.ESB.ExceptionHandling.ExceptionMgmt.AddMessage(CreateMessageWrapperForUserCode(faultMessage), CreateMessageWrapperForUserCode(serviceScope.__InboundMessage));
                 // Only one FaultMessage is held per scope. The previous instance is unreferenced
                 // before the new one is referenced, which keeps the context's message reference
                 // counts balanced when this step reruns.
-                if (TxItinerary.__FaultMessage != null)
-                    TxItinerary.UnrefMessage(TxItinerary.__FaultMessage);
-                TxItinerary.__FaultMessage = faultMessage;
-                TxItinerary.RefMessage(TxItinerary.__FaultMessage);
+                if (itineraryScope.__FaultMessage != null)
+                    itineraryScope.UnrefMessage(itineraryScope.__FaultMessage);
+                itineraryScope.__FaultMessage = faultMessage;
+                itineraryScope.RefMessage(itineraryScope.__FaultMessage);
                 // Marks the message as fully built; the send and tracking steps below read
                 // TxItinerary.__FaultMessage only after this point.
-                TxItinerary.__FaultMessage.ConstructionCompleteEvent(true);
+                itineraryScope.__FaultMessage.ConstructionCompleteEvent(true);
                 // PostProgressInc saves progress 4 after the construction work, so a resumed
                 // instance skips rebuilding the fault.
                 if (!(this.PostProgressInc(segment, context, 4))) {
@@ -458,7 +458,7 @@ namespace ESB.Extensions.Services {
                     return Microsoft.XLANGs.Core.StopConditions.Paused;
                 }
                 Microsoft.XLANGs.RuntimeTypes.EventData sendStartEvent = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.Start | Microsoft.XLANGs.RuntimeTypes.Operation.Send);
-                sendStartEvent.Messages.Add(TxItinerary.__FaultMessage);
+                sendStartEvent.Messages.Add(itineraryScope.__FaultMessage);
                 Tracker.FireEvent(__eventLocations[70], sendStartEvent, _stateMgrs[2].TrackDataStream);
                 if (this.IsDebugged) {
                     return Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
@@ -476,7 +476,7 @@ namespace ESB.Extensions.Services {
             // The scope must reach pending commit before the send. If it cannot yet, the segment
             // returns Blocked and reruns this step later with progress still at 6.
             if (progress <= 6) {
-                if (!(TxItinerary.PrepareToPendingCommit(segment))) {
+                if (!(itineraryScope.PrepareToPendingCommit(segment))) {
                     return Microsoft.XLANGs.Core.StopConditions.Blocked;
                 }
                 if (!(this.PostProgressInc(segment, context, 7))) {
@@ -491,7 +491,7 @@ namespace ESB.Extensions.Services {
                 }
                 // Publishes the fault through the FaultProcessing port, operation 0, with no
                 // correlation sets to initialize or follow.
-                FaultProcessing.SendMessage(0, TxItinerary.__FaultMessage, null, null, TxItinerary, segment, Microsoft.XLANGs.Core.ActivityFlags.None);
+                FaultProcessing.SendMessage(0, itineraryScope.__FaultMessage, null, null, itineraryScope, segment, Microsoft.XLANGs.Core.ActivityFlags.None);
                 // When the caller asked to stop on outgoing requests, control returns here so the
                 // engine can hand off the message. The next call resumes at progress 8.
                 if (((stopOn & Microsoft.XLANGs.Core.StopConditions.OutgoingRqst) 
@@ -506,7 +506,7 @@ namespace ESB.Extensions.Services {
                 // Tracks the end of the send against the FaultProcessing port, using the same
                 // fault message as the start event at progress 4.
                 Microsoft.XLANGs.RuntimeTypes.EventData sendEndEvent = new Microsoft.XLANGs.RuntimeTypes.EventData(Microsoft.XLANGs.RuntimeTypes.Operation.End | Microsoft.XLANGs.RuntimeTypes.Operation.Send);
-                sendEndEvent.Messages.Add(TxItinerary.__FaultMessage);
+                sendEndEvent.Messages.Add(itineraryScope.__FaultMessage);
                 sendEndEvent.PortName = "FaultProcessing";
                 Tracker.FireEvent(__eventLocations[72], sendEndEvent, _stateMgrs[2].TrackDataStream);
                 if (this.IsDebugged) {
@@ -526,14 +526,14 @@ namespace ESB.Extensions.Services {
             // the segment and returns Completed, so the run stops here instead of continuing after
             // the catch.
             if (progress <= 10) {
-                this.RequestTerminate(TxItinerary, (("An unexpected faulure occured during Resolution process : " 
-                                + TxItinerary.__ex_0.Message) 
+                this.RequestTerminate(itineraryScope, (("An unexpected faulure occured during Resolution process : " 
+                                + itineraryScope.__ex_0.Message) 
                                 + ""));
                 segment.SegmentDone();
                 // Clears the caught exception on the scope so it does not stay in the saved state
                 // of the terminated instance.
-                if ((TxItinerary != null)) {
-                    TxItinerary.__ex_0 = null;
+                if ((itineraryScope != null)) {
+                    itineraryScope.__ex_0 = null;
                 }
                 return Microsoft.XLANGs.Core.StopConditions.Completed;
             }
@@ -548,7 +548,7 @@ namespace ESB.Extensions.Services {
             }
             // Normal catch exit: clears the exception and ends the catch scope for transaction 2
             // before marking the segment done.
-            TxItinerary.__exv__ = null;
+            itineraryScope.__exv__ = null;
             OnEndCatchHandler(2, segment);
             segment.SegmentDone();
             return Microsoft.XLANGs.Core.StopConditions.Completed;
