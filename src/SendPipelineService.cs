@@ -97,11 +97,9 @@ namespace ESB.Extensions.Services
 
 		private void ConstructorHelper()
 		{
-			SendPipelineService service=this;
-
 			// Each segment's index in this array has to match its position in __progressLocations,
 			// because the segment with index i reports progress through __progressLocation i.
-			service._segments=new Microsoft.XLANGs.Core.Segment[] {
+			_segments=new Microsoft.XLANGs.Core.Segment[] {
 				new global::Microsoft.XLANGs.Core.Segment(segment0, 0, 0, 0),
 				new global::Microsoft.XLANGs.Core.Segment(segment1, 1, 1, 1),
 				new global::Microsoft.XLANGs.Core.Segment(segment2, 1, 2, 2),
